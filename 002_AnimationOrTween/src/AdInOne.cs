@@ -1,0 +1,70 @@
+using UnityEngine;
+
+public class AdInOne : MonoBehaviour
+{
+  
+  public static AdInOne instance;
+
+  public UIButton UIButton_RemoveAD;
+
+	/// <summary>
+	/// The last AdInOne to wake becomes the static instance.
+	/// </summary>
+	void Awake ()
+	{
+		instance = this;
+	}
+
+	/// <summary>
+	/// The plugin must be initialised before the interstitial is created, and the interstitial must
+	/// be created before it is requested, so one is preloaded at startup.
+	/// </summary>
+	void Start ()
+  {          
+     GoogleMobileAdsPlugin.InitActivity();
+     print("Admob Started");
+
+     GoogleMobileAdsPlugin.CreateInterstitialView("YOUR_ADMOB_INTERSTITIAL_ID");
+	 GoogleMobileAdsPlugin.RequestInterstitial();
+	}
+	
+	
+	public static void RequestInterstitial()
+  {
+     GoogleMobileAdsPlugin.RequestInterstitial();
+	}
+	
+	public static void DisplayInterstitial()
+	{
+		GoogleMobileAdsPlugin.DisplayInterstitial();
+	}
+	
+	public static void DisplayInterstitialAfterTime(MonoBehaviour theMB,float theTime)
+	{
+    }
+	
+	/// <summary>
+	/// true shows the banner and false hides it.
+	/// </summary>
+	public static void SetBannerVisible(bool theB)
+	{
+		if(theB)
+		{
+      GoogleMobileAdsPlugin.ShowBannerView();
+		}
+		else
+		{
+      GoogleMobileAdsPlugin.HideBannerView();
+		}
+	}
+	
+	public static void RemoveAD()
+	{
+	}
+	
+	public static bool IfRemoveAd()
+	{
+		return false;
+  }
+
+}

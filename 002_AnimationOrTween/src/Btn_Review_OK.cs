@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class Btn_Review_OK : MonoBehaviour {
+}
