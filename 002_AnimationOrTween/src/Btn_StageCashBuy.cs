@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game_Common;
 
 public class Btn_StageCashBuy : MonoBehaviour {
 
@@ -30,7 +29,7 @@ public class Btn_StageCashBuy : MonoBehaviour {
     void OnClick()
     {
         // The stage, level and money panels refresh only when CashBuyStage reports success.
-        if (LevelsDataManager.CashBuyStage(StageIndex))
+        if (Game_Common.LevelsDataManager.CashBuyStage(StageIndex))
         {
 
             GUI_Level_Manager.instance.ReFlashStageList(StageIndex);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game_Common;
 
 public class Btn_UpGradeCashBuy : MonoBehaviour 
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game_Common;
 using DataType;
 
 public class GUI_RandomShop_Manager : MonoBehaviour 
@@ -64,9 +63,9 @@ public class GUI_RandomShop_Manager : MonoBehaviour
 		DataManager.EItemType type = (DataManager.EItemType)(theGoodId / 1000 - 1);
 		
 		// part stuff
-		if (type == DataManager.EItemType.EIT_PartStuff) {
+		if (type == DataManager.EItemType.PartStuff) {
 			UIUnitWindowGOArray[theUnitIndex - 1].transform.FindChild("Label_Name").gameObject
-				.GetComponent<UILabel>().text = DataManager.PartStuffArray[iIndex - 1].Name + " x " + theSellCount.ToString();
+				.GetComponent<UILabel>().text = Game_Common.DataManager.PartStuffArray[iIndex - 1].Name + " x " + theSellCount.ToString();
 			
 			int cost = 0;
 			if (this.cashOrGoldIndexArray[theUnitIndex - 1] == 0) {
@@ -75,16 +74,16 @@ public class GUI_RandomShop_Manager : MonoBehaviour
 				
 				// The price is the unit price times the count. For example, a unit price of 50
 				// with a count of 3 gives 150.
-				cost = DataManager.GameItemDict[theGoodId].CashPrice * theSellCount;
+				cost = Game_Common.DataManager.GameItemDict[theGoodId].CashPrice * theSellCount;
 			}
 			else {
 				UIUnitWindowGOArray[theUnitIndex - 1].transform.FindChild("Sprite_MoneyType").gameObject
 					.GetComponent<UISprite>().spriteName = "glod";
-				cost = DataManager.GameItemDict[theGoodId].GoldPrice * theSellCount;
+				cost = Game_Common.DataManager.GameItemDict[theGoodId].GoldPrice * theSellCount;
 			}
 			
 			UIUnitWindowGOArray[theUnitIndex - 1].transform.FindChild("Sprite_Image").gameObject
-				.GetComponent<UISprite>().spriteName = DataManager.PartStuffArray[iIndex - 1].ArtResource;
+				.GetComponent<UISprite>().spriteName = Game_Common.DataManager.PartStuffArray[iIndex - 1].ArtResource;
 			UIUnitWindowGOArray[theUnitIndex - 1].transform.FindChild("Label_Price").gameObject
 				.GetComponent<UILabel>().text = cost.ToString();
 			

@@ -12,6 +12,7 @@ public class LevelStream : MonoBehaviour {
 	static AsyncOperation asyncOperation = null;
 	
 	void Start () {
+		AdInOne.SetBannerVisible(AdBannerVisible);
 		StartCoroutine( loadScene(RealLevelName));
 	}
 	

@@ -114,14 +114,14 @@ public class PlayerDataManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only weapons are deducted; other types fall through unchanged and unsaved.
+	/// Only part stuffs are deducted; other types fall through unchanged and unsaved.
 	/// </summary>
 	public void UsedGameItem(DataManager.EItemType theType,int theSubId, int theNum) {
 		
 		int id = Game_Common.DataManager.GetGameItemIdBySubId(theType, theSubId);
 		switch(theType) {
 			
-			case DataManager.EItemType.Weapon:
+			case DataManager.EItemType.PartStuff:
 				if(PlayerBag.ContainsKey(id)) {
 					PlayerBag[id] = PlayerBag[id] - theNum;
 				}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game_Common;
 
 public class SVItem_Btn_Part : MonoBehaviour {
 

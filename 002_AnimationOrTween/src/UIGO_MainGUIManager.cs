@@ -48,8 +48,13 @@ public class UIGO_MainGUIManager : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Equipment is initialised before any tab opens, because the weapon tabs read the equipped
+	/// weapon name.
+	/// </summary>
 	void Init()
 	{
+		PlayerEquipManager.instance.Init();
 		UIGO_TabBattle_Manager.gameObject.SetActive(true);
 		UIGO_PlayerBar_Manager.Refresh();
 	}

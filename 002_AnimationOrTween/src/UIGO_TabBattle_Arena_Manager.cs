@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using WP8Utility;
-using Game_Common ;
 
 public class UIGO_TabBattle_Arena_Manager : MonoBehaviour 
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game_Common;
 
 public class UIGO_TabBattle_LevelList_Manager : MonoBehaviour {
 
@@ -54,9 +53,9 @@ public class UIGO_TabBattle_LevelList_Manager : MonoBehaviour {
 		int index = 0;
 		for (int i = 0; i < tempIndex - 1; i++)
 		{
-			index += LevelsDataManager.BasicStageData[i].LevelNum;
+			index += Game_Common.LevelsDataManager.BasicStageData[i].LevelNum;
 		}
-		for (int i = 0; i < LevelsDataManager.BasicStageData[tempIndex - 1].LevelNum; i++)
+		for (int i = 0; i < Game_Common.LevelsDataManager.BasicStageData[tempIndex - 1].LevelNum; i++)
 		{
 			GameObject go	= GameObject.Instantiate(LevelBtnGO) as GameObject;
 			
@@ -88,7 +87,7 @@ public class UIGO_TabBattle_LevelList_Manager : MonoBehaviour {
 			{
 				DataManager.EItemType type =  Game_Common.DataManager.GameItemDict[item_1_Id].Type;
 				go.transform.Find("GameItem_1_Award").GetComponent<UISprite>().spriteName
-					= DataManager.GetPartStffBySubId( DataManager.GetSubIdByGameItem(type, item_1_Id)).ArtResource;
+					= Game_Common.DataManager.GetPartStffBySubId( Game_Common.DataManager.GetSubIdByGameItem(type, item_1_Id)).ArtResource;
 				go.transform.Find("GameItem_1_Award").Find("Label").GetComponent<UILabel>().text
 					= "x " + Game_Common.LevelsDataManager.LevelAwardDataArray[index + i].GameItemNum_1;
 			}
@@ -101,7 +100,7 @@ public class UIGO_TabBattle_LevelList_Manager : MonoBehaviour {
 			{
 				DataManager.EItemType type =  Game_Common.DataManager.GameItemDict[item_2_Id].Type;
 				go.transform.Find("GameItem_2_Award").GetComponent<UISprite>().spriteName
-					= DataManager.GetPartStffBySubId( DataManager.GetSubIdByGameItem(type, item_2_Id)).ArtResource;
+					= Game_Common.DataManager.GetPartStffBySubId( Game_Common.DataManager.GetSubIdByGameItem(type, item_2_Id)).ArtResource;
 				go.transform.Find("GameItem_2_Award").Find("Label").GetComponent<UILabel>().text
 					= "x " + Game_Common.LevelsDataManager.LevelAwardDataArray[index + i].GameItemNum_2;
 			}

@@ -194,7 +194,7 @@ public class UIGO_TabShop_Manager : MonoBehaviour
         
         switch( theItemType )
         {
-            case DataManager.EItemType.Part:
+            case DataManager.EItemType.PartStuff:
                 UIUnitWindowGOArray[ theUnitIndex - 1 ].transform.FindChild("Label_Name").gameObject.GetComponent<UILabel>().text = Game_Common.DataManager.PartStuffArray[ theIndex - 1 ].Name + " x " + theSellCount.ToString();
                 UIUnitWindowGOArray[ theUnitIndex - 1 ].transform.FindChild("Label_SellOut").gameObject.SetActive( Game_Common.RandomShopSystemManager.GetIsRandomShopItemSellOut( theUnitIndex ) ); 
                 

@@ -10,12 +10,14 @@ public class PlayerWeapons : MonoBehaviour
 
 	public GameObject[] weapons = new GameObject[2];
 
-	bool frozen;
-
+	/// <summary>
+	/// The player is held until the scene's manager lets him act.
+	/// </summary>
 	void Awake()
 	{
 		PW = this;
 		player = gameObject;
+		playerActive = false;
 	}
 
 	/// <summary>
@@ -31,10 +33,5 @@ public class PlayerWeapons : MonoBehaviour
 	{
 		if (PW == null || PW.weapons[0] == null) return;
 		PW.weapons[0].SetActive(true);
-	}
-
-	void UnFreeze()
-	{
-		frozen = false;
 	}
 }

@@ -235,6 +235,14 @@ namespace UnityEngine
 			return default(T);
 		}
 
+		public T[] GetComponents<T>()
+		{
+			var list = new List<T>();
+			foreach (Component c in m_Components)
+				if (c is T t && !c.m_Destroyed) list.Add(t);
+			return list.ToArray();
+		}
+
 		public Component GetComponent(Type theType)
 		{
 			foreach (Component c in m_Components)
