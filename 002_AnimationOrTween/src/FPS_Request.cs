@@ -16,7 +16,7 @@ public class FPS_Request : MonoBehaviour
 		public static LeaderBoardInOne.LeaderBoardData playerLDB = null;			// player data will be here
 		public static UIGO_TabBattle_Arena_Manager.ArenaLeaderBoardData[] arenaLBD;
 	
-		private string urlStr = "https://leaderboard.example/zombie/V1/";
+		public string urlStr = "https://leaderboard.example/zombie/V1/";
 
 		/// <summary>
 		/// Each call adds the handlers again, so calling Init twice makes every event start two

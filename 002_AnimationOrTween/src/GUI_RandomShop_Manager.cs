@@ -35,8 +35,8 @@ public class GUI_RandomShop_Manager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Builds shopItemCount random offers. Each id is in 1000..1027 and each count in 1..3, because
-	/// Random.Range excludes its int upper bound.
+	/// Builds shopItemCount random offers. Each id is a part stuff's, in 1001..1028, and each count in
+	/// 1..3, because Random.Range excludes its int upper bound.
 	/// </summary>
 	private void GetItemSellInfos()
 	{
@@ -45,7 +45,7 @@ public class GUI_RandomShop_Manager : MonoBehaviour
 		for (int i = 0; i < GUI_RandomShop_Manager.shopItemCount; i++) {
 			
 			ItemSellInfo itemSell = new ItemSellInfo();
-			int id = 1000 + Random.Range(0, 28);
+			int id = 1000 + Random.Range(1, 29);
 			int sellCount = Random.Range(1, 4);
 			
 			itemSell.Id = id;

@@ -49,7 +49,8 @@ public class Game_Utility : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Both inputs are 1-based. With 10 levels per stage, stage 2, level 3 gives 10 + 3 + 1 = 14.
+	/// Both inputs are 1-based, and so is the result. With 10 levels per stage, stage 2, level 3 gives
+	/// 10 + 3 = 13.
 	/// </summary>
 	public static int GetLevelIndex(int theStageIndex, int theLevelIndex)
 	{
@@ -60,7 +61,7 @@ public class Game_Utility : MonoBehaviour {
 			tempIndex += Game_Common.LevelsDataManager.BasicStageData[i].LevelNum;
 		}
 		
-		return tempIndex + theLevelIndex + 1;
+		return tempIndex + theLevelIndex;
 	}
 	
 }

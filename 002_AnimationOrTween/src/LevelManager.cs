@@ -314,8 +314,8 @@ public class LevelManager : MonoBehaviour {
 		StageIndex = PlayerEquipManager.instance.PlayerSelectedLevel.StageIndex;
 		LevelIndex = PlayerEquipManager.instance.PlayerSelectedLevel.LevelIndex;
 		
-		// With 10 levels per stage, StageIndex 1 and LevelIndex 2 give GetLevelIndex(2, 3) = 14,
-		// then 13.
+		// With 10 levels per stage, StageIndex 1 and LevelIndex 2 give GetLevelIndex(2, 3) = 13,
+		// then 12, the index the level list shows the award of.
 		AllLevelIndex = Game_Utility.GetLevelIndex(StageIndex + 1, LevelIndex + 1) - 1;
 		
 		LevelState = ELevelState.ELS_Success;

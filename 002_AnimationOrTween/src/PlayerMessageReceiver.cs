@@ -2,8 +2,12 @@ using UnityEngine;
 
 public class PlayerMessageReceiver : MonoBehaviour 
 {
+	/// <summary>
+	/// Each hit shows the HUD's hurt effect.
+	/// </summary>
 	private void HealthUpdate(float theHP)
 	{
+		InGameUIManager.instance.DrawHitEffect();
 	}
 
 	/// <summary>

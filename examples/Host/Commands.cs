@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -42,12 +43,7 @@ namespace Host
 					Engine.Step(FrameTime);
 					return string.Empty;
 				case "type":
-					string[] pt = arg.Split(' ', 2);
-					GameObject field = Find(pt[0]);
-					if (field == null || field.GetComponent<UILabel>() == null) return "no label at " + pt[0];
-					field.GetComponent<UILabel>().text = pt.Length > 1 ? pt[1] : string.Empty;
-					Engine.Step(FrameTime);
-					return string.Empty;
+					return Type(arg);
 				case "wait":
 					Engine.Run(Number(arg), FrameTime);
 					return string.Empty;
@@ -59,6 +55,23 @@ namespace Host
 		static float Number(string theText)
 		{
 			return float.Parse(theText, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// The path is the longest start of the words that names a label (paths may hold spaces); the
+		/// rest is the text, which NGUI's input puts on the label.
+		/// </summary>
+		static string Type(string theArg)
+		{
+			for (int i = theArg.Length; i > 0; i = theArg.LastIndexOf(' ', i - 1))
+			{
+				GameObject field = Find(theArg.Substring(0, i));
+				if (field == null || field.GetComponent<UILabel>() == null) continue;
+				field.GetComponent<UILabel>().text = theArg.Substring(i).Trim();
+				Engine.Step(FrameTime);
+				return string.Empty;
+			}
+			return "no label at " + theArg;
 		}
 
 		/// <summary>
@@ -75,25 +88,44 @@ namespace Host
 		}
 
 		/// <summary>
-		/// An object by the names from the root down, joined by "/".
+		/// An object by the names from the root down, joined by "/"; "Name#2" is the second of that
+		/// name among its siblings.
 		/// </summary>
 		public static GameObject Find(string thePath)
 		{
-			string[] names = thePath.Split('/', 2);
-			foreach (GameObject root in Engine.Roots())
+			List<GameObject> level = Children(null);
+			GameObject found = null;
+			foreach (string part in thePath.Split('/'))
 			{
-				if (root.name != names[0]) continue;
-				if (names.Length == 1) return root;
-				Transform t = root.transform.Find(names[1]);
-				if (t != null) return t.gameObject;
+				string[] nameAndCount = part.Split('#');
+				int count = nameAndCount.Length > 1 ? int.Parse(nameAndCount[1]) : 1;
+				found = level.FindAll(go => go.name == nameAndCount[0]).ElementAtOrDefault(count - 1);
+				if (found == null) return null;
+				level = Children(found.transform);
 			}
-			return null;
+			return found;
 		}
 
+		static List<GameObject> Children(Transform theParent)
+		{
+			if (theParent == null) return Engine.Roots();
+			var list = new List<GameObject>();
+			for (int i = 0; i < theParent.childCount; i++) list.Add(theParent.GetChild(i).gameObject);
+			return list;
+		}
+
+		/// <summary>
+		/// The path that Find takes back to theGO.
+		/// </summary>
 		public static string PathOf(GameObject theGO)
 		{
-			string path = theGO.name;
-			for (Transform t = theGO.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+			string path = null;
+			for (Transform t = theGO.transform; t != null; t = t.parent)
+			{
+				int count = Children(t.parent).FindAll(go => go.name == t.name).IndexOf(t.gameObject) + 1;
+				string part = count > 1 ? t.name + "#" + count : t.name;
+				path = path == null ? part : part + "/" + path;
+			}
 			return path;
 		}
 

@@ -27,7 +27,7 @@ namespace Host
 			Add<FakeLeaderBoard>(go);
 			Add<AdInOne>(go);
 			Add<QY_UnityAnalytics>(go, a => a.ClientVersionCode = 1);
-			if (theServerUrl != null) Add<FPS_Request>(go);
+			if (theServerUrl != null) Add<FPS_Request>(go, r => r.urlStr = theServerUrl);
 			Add<LeaderBoardInOne>(go);
 		}
 

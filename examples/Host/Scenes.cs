@@ -13,6 +13,14 @@ namespace Host
 		{
 			Engine.RegisterScene("Start", () => MenuScenes.Start(theServerUrl));
 			Engine.RegisterScene("Loading", MenuScenes.Loading);
+			DataType.StageData[] stages = DataManager.LoadTable<DataType.LevelsTables>("LevelsTables").Stages;
+			for (int i = 0; i < stages.Length; i++)
+			{
+				int stage = i;
+				Engine.RegisterScene("Stage_" + i, () => GameScenes.Stage(stage, stages.Length, stages[stage].LevelNum));
+			}
+			Engine.RegisterScene("Stage_Survivor", GameScenes.Survivor);
+			Engine.RegisterScene("Stage_Arena", GameScenes.Arena);
 			Engine.LoadScene("Start");
 			Engine.Step(Commands.FrameTime);
 		}
