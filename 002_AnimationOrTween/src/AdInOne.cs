@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public class AdInOne : MonoBehaviour
 {
@@ -39,9 +40,19 @@ public class AdInOne : MonoBehaviour
 		GoogleMobileAdsPlugin.DisplayInterstitial();
 	}
 	
+	/// <summary>
+	/// Waits theTime seconds on theMB, then shows the interstitial.
+	/// </summary>
 	public static void DisplayInterstitialAfterTime(MonoBehaviour theMB,float theTime)
 	{
+		theMB.StartCoroutine(DisplayInterstitialAfter(theTime));
     }
+
+	static IEnumerator DisplayInterstitialAfter(float theTime)
+	{
+		yield return new WaitForSeconds(theTime);
+		DisplayInterstitial();
+	}
 	
 	/// <summary>
 	/// true shows the banner and false hides it.
@@ -58,13 +69,17 @@ public class AdInOne : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Saved, so the ads stay removed.
+	/// </summary>
 	public static void RemoveAD()
 	{
+		PlayerPrefs.SetInt("RemoveAd", 1);
 	}
 	
 	public static bool IfRemoveAd()
 	{
-		return false;
+		return 1 == PlayerPrefs.GetInt("RemoveAd", 0);
   }
 
 }

@@ -6,11 +6,12 @@ namespace Host
 	public static class Scenes
 	{
 		/// <summary>
-		/// Registers every scene and loads "Start"; theServerUrl, when given, takes the leaderboard
-		/// online.
+		/// Registers every scene, puts the store stand-in behind purchases and loads "Start";
+		/// theServerUrl, when given, takes the leaderboard online.
 		/// </summary>
 		public static void Start(string theServerUrl)
 		{
+			WP8IAP_Unity.OnPurchase += Billing.AnswerUnpaid;
 			Engine.RegisterScene("Start", () => MenuScenes.Start(theServerUrl));
 			Engine.RegisterScene("Loading", MenuScenes.Loading);
 			DataType.StageData[] stages = DataManager.LoadTable<DataType.LevelsTables>("LevelsTables").Stages;
