@@ -66,20 +66,7 @@ public class ArenaBattleManager : MonoBehaviour
 	IEnumerator EquipWeapon()
 	{
 		yield return new WaitForSeconds(1);
-		WeaponInfo WeaponInfoJS = StoreManager.instance.GetWIBySaveStr(PlayerEquipManager.instance.GetEquipedWeaponName());
-		StoreManager.instance.GetStoreJS().equipWeapon(WeaponInfoJS, 0);
-		foreach (Upgrade m in WeaponInfoJS.upgrades)
-		{
-			if (m.applied)
-			{
-				m.applied = false;
-				m.ApplyUpgrade();
-				PlayerWeapons.HideWeaponInstant();
-				WeaponInfoJS.updateApplied();
-			}
-		}
-		PlayerWeapons.ShowWeapon();
-		Game_Common.WeaponSystemManager.ApplyWeaponStrengthenProperty(WeaponInfoJS);
+		Game_Common.WeaponSystemManager.EquipInGame(StoreManager.instance.GetWIBySaveStr(PlayerEquipManager.instance.GetEquipedWeaponName()));
 	}
 
 	public void AddPoint(int thePoint)

@@ -18,26 +18,9 @@ public class SVItem_Btn_Gun_Select : MonoBehaviour {
 		transform.FindChild("Label_Name").gameObject.GetComponent<UILabel>().text = WeaponInfoJS.gunName;
 	}
 
-	/// <summary>
-	/// Equips as the level does at its start: upgrades put on again, then the strengthening.
-	/// </summary>
 	void OnClick()
 	{
-		WeaponInfoJS.gameObject.SetActive(true);
-		StoreManager.instance.GetStoreJS().equipWeapon(WeaponInfoJS, 0);
-		foreach (Upgrade m in WeaponInfoJS.upgrades)
-		{
-			if (m.applied)
-			{
-				m.applied = false;
-				m.ApplyUpgrade();
-				PlayerWeapons.HideWeaponInstant();
-				WeaponInfoJS.updateApplied();
-			}
-		}
-		PlayerWeapons.ShowWeapon();
-		Game_Common.WeaponSystemManager.ApplyWeaponStrengthenProperty(WeaponInfoJS);
-
+		Game_Common.WeaponSystemManager.EquipInGame(WeaponInfoJS);
 		PlayerEquipManager.instance.SaveGunUse();
 		InGameUIManager.instance.OCSwitchGunUI(false);
 	}

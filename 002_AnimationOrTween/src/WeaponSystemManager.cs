@@ -86,6 +86,27 @@ public class WeaponSystemManager : MonoBehaviour {
 		tempScript.ammoPerClip = (int) TempWPD.ammo;
 	}
 	
+	/// <summary>
+	/// Puts the weapon in the first slot as a level does at its start: its applied upgrades on again,
+	/// then its strengthening.
+	/// </summary>
+	public void EquipInGame(WeaponInfo theWeaponInfoJS)
+	{
+		StoreManager.instance.GetStoreJS().equipWeapon(theWeaponInfoJS, 0);
+		foreach (Upgrade m in theWeaponInfoJS.upgrades)
+		{
+			if (m.applied)
+			{
+				m.applied = false;
+				m.ApplyUpgrade();
+				PlayerWeapons.HideWeaponInstant();
+				theWeaponInfoJS.updateApplied();
+			}
+		}
+		PlayerWeapons.ShowWeapon();
+		ApplyWeaponStrengthenProperty(theWeaponInfoJS);
+	}
+
 	public WeaponSystemManager.WeaponPropertyDisplay GetCurrentWPD(WeaponInfo WeaponInfoJS)
 	{
 		return GetWPD(WeaponInfoJS,

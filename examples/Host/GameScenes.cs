@@ -1,5 +1,6 @@
 // The in-game scenes: Stage_0 to the last stage of the level table, Stage_Survivor and Stage_Arena.
-// Each holds the player, the store, the HUD with its buttons and panels, and its mode's manager.
+// Each holds the player, the store, the HUD with its buttons and panels, and its mode's manager,
+// made first so that its Start, which loads the equipment, runs before the HUD's.
 // The player stands at the origin and the zombies come from spawn points 30 units ahead.
 using System.Collections.Generic;
 using UnityEngine;
@@ -108,17 +109,12 @@ namespace Host
 		{
 			SurvivorManager manager = Go<SurvivorManager>("SurvivorManager", null);
 			GameObject root = InGame();
-			Transform[] spawns = Points("SpawnPos", 30);
-			Transform[] waypoints = Points("WayPoint", 15);
-			Set(manager, m =>
-			{
-				m.Prefabs_Zombie = new[] { Zombie(50, 10) };
-				m.Spawn_Pos = spawns;
-				m.WP_Pos = waypoints;
-				m.Delay_Spawn = 1;
-				m.Delay_Wave = 5;
-				m.Prefabs_BossSign = Prefab("BossSign");
-			});
+			manager.Prefabs_Zombie = new[] { Zombie(50, 10) };
+			manager.Spawn_Pos = Points("SpawnPos", 30);
+			manager.WP_Pos = Points("WayPoint", 15);
+			manager.Delay_Spawn = 1;
+			manager.Delay_Wave = 5;
+			manager.Prefabs_BossSign = Prefab("BossSign");
 
 			UIPanel result = Panel(root, "Result", false);
 			manager.UIResult = result;
@@ -135,23 +131,20 @@ namespace Host
 			Button<Btn_Submit>(submit.gameObject, "Btn_Submit");
 		}
 
+		/// <summary>
+		/// Arena zombies are worth more points, as the score must reach an opponent's power.
+		/// </summary>
 		public static void Arena()
 		{
 			ArenaBattleManager manager = Go<ArenaBattleManager>("ArenaBattleManager", null);
 			GameObject root = InGame();
-			Transform[] spawns = Points("SpawnPos", 30);
-			Transform[] waypoints = Points("WayPoint", 15);
-			UIPanel result = Panel(root, "Result", false);
-			Set(manager, m =>
-			{
-				m.Prefabs_Zombie = new[] { Zombie(60, 100) };
-				m.Spawn_Pos = spawns;
-				m.WP_Pos = waypoints;
-				m.Delay_Spawn = 2;
-				m.UIResult = result;
-				m.UIResultLabel = Label(result.gameObject, "Label");
-			});
-			Button<Btn_Ingame_Main>(result.gameObject, "Btn_Main");
+			manager.Prefabs_Zombie = new[] { Zombie(60, 100) };
+			manager.Spawn_Pos = Points("SpawnPos", 30);
+			manager.WP_Pos = Points("WayPoint", 15);
+			manager.Delay_Spawn = 2;
+			manager.UIResult = Panel(root, "Result", false);
+			manager.UIResultLabel = Label(manager.UIResult.gameObject, "Label");
+			Button<Btn_Ingame_Main>(manager.UIResult.gameObject, "Btn_Main");
 		}
 
 		static void ExitButtons(GameObject theParent)
@@ -201,16 +194,6 @@ namespace Host
 			});
 			Add<ZombiePointReceiver>(zombie, p => p.Point = thePoint);
 			return zombie;
-		}
-
-		/// <summary>
-		/// Each scene makes its mode's manager first, so that its Start, which loads the equipment,
-		/// runs before the HUD's.
-		/// </summary>
-		static T Set<T>(T theC, System.Action<T> theInit)
-		{
-			theInit(theC);
-			return theC;
 		}
 
 		/// <summary>
