@@ -21,7 +21,7 @@ namespace LeaderboardServer
 		/// <summary>Index the game reads as "not on the arena board".</summary>
 		public const int OutOfBoardIndex = 100;
 		/// <summary>Most score rows sent by requestscores.php.</summary>
-		public const int MaxScoreRows = 30;
+		const int MaxScoreRows = 30;
 
 		class Score
 		{
@@ -123,7 +123,8 @@ namespace LeaderboardServer
 				}
 				catch (Exception)
 				{
-					// The client went away; keep serving.
+					// A request it cannot read, or a client gone: no answer, keep serving.
+					context.Response.Abort();
 				}
 			}
 		}
@@ -138,21 +139,17 @@ namespace LeaderboardServer
 			Dictionary<string, string> form = ParseForm(body);
 			int status = 200;
 			string reply;
+			form.TryGetValue("ID", out string id);
 			lock (m_Lock)
 			{
 				switch (theContext.Request.Url.AbsolutePath)
 				{
-					case "/newscore.php": reply = NewScore(form); break;
-					case "/requestscores.php": reply = RequestScores(form); break;
-					case "/Arena/newArenaWiner.php": reply = NewArenaWiner(form); break;
-					case "/Arena/requestArenaList.php": reply = RequestArenaList(form); break;
+					case "/newscore.php": reply = NewScore(id, form["PlayerName"], int.Parse(form["PlayerScore"]), form["PlayerOrBAT"] == "1"); break;
+					case "/requestscores.php": reply = RequestScores(id); break;
+					case "/Arena/newArenaWiner.php": reply = NewArenaWiner(id, form["PlayerName"], int.Parse(form["PowerValue"]), int.Parse(form["ArenaIndex"])); break;
+					case "/Arena/requestArenaList.php": reply = RequestArenaList(id); break;
 					default: reply = "not found"; status = 404; break;
 				}
-			}
-			if (reply == null)
-			{
-				status = 400;
-				reply = "bad request";
 			}
 			byte[] bytes = Encoding.UTF8.GetBytes(reply);
 			theContext.Response.StatusCode = status;
@@ -175,50 +172,28 @@ namespace LeaderboardServer
 		}
 
 		/// <summary>
-		/// Trims theText and blanks out the row and column separators so a reply always splits right.
+		/// Keeps each ID's best score.
 		/// </summary>
-		static string Clean(string theText)
+		string NewScore(string theId, string theName, int theValue, bool theIsBAT)
 		{
-			return (theText ?? "").Replace("_ROW_", " ").Replace("_COL_", " ").Trim();
-		}
-
-		static bool TryField(Dictionary<string, string> theForm, string theName, out string theValue)
-		{
-			theValue = theForm.TryGetValue(theName, out string raw) ? Clean(raw) : "";
-			return theValue.Length > 0;
-		}
-
-		static bool TryInt(Dictionary<string, string> theForm, string theName, out int theValue)
-		{
-			theValue = 0;
-			return TryField(theForm, theName, out string text) && int.TryParse(text, out theValue);
-		}
-
-		/// <summary>Fields ID, PlayerName, PlayerScore, PlayerOrBAT; keeps each ID's best score.</summary>
-		string NewScore(Dictionary<string, string> theForm)
-		{
-			if (!TryField(theForm, "ID", out string id) || !TryInt(theForm, "PlayerScore", out int value)) return null;
-			TryField(theForm, "PlayerName", out string name);
-			TryField(theForm, "PlayerOrBAT", out string bat);
-			if (!m_Scores.TryGetValue(id, out Score score))
+			if (!m_Scores.TryGetValue(theId, out Score score))
 			{
-				score = new Score { Value = value };
-				m_Scores[id] = score;
+				score = new Score { Value = theValue };
+				m_Scores[theId] = score;
 			}
-			score.Value = Math.Max(score.Value, value);
-			score.Name = name.Length > 0 ? name : id;
-			score.IsBAT = bat == "1";
+			score.Value = Math.Max(score.Value, theValue);
+			score.Name = theName;
+			score.IsBAT = theIsBAT;
 			return "ok";
 		}
 
 		/// <summary>
-		/// Field ID. Row 0 is the row count ("0" alone when there are no scores), then the top rows,
+		/// Row 0 is the row count ("0" alone when there are no scores), then the top rows,
 		/// highest first: Index_COL_ID_COL_PlayerName_COL_PlayerScore_COL_Rank_COL_Group_COL_Flag,
 		/// where Flag is 0 only on the asking ID's row.
 		/// </summary>
-		string RequestScores(Dictionary<string, string> theForm)
+		string RequestScores(string theAsker)
 		{
-			TryField(theForm, "ID", out string asker);
 			List<KeyValuePair<string, Score>> top = m_Scores
 				.OrderByDescending(theEntry => theEntry.Value.Value)
 				.ThenBy(theEntry => theEntry.Key, StringComparer.Ordinal)
@@ -229,48 +204,43 @@ namespace LeaderboardServer
 			{
 				int rank = i + 1;
 				int group = 1 + (rank - 1) / 10;
-				int flag = top[i].Key == asker ? 0 : 1;
+				int flag = top[i].Key == theAsker ? 0 : 1;
 				rows.Add(string.Join("_COL_", i, top[i].Key, top[i].Value.Name, top[i].Value.Value, rank, group, flag));
 			}
 			return string.Join("_ROW_", rows);
 		}
 
 		/// <summary>
-		/// Fields ID, PlayerName, PowerValue, ArenaIndex; the player takes that place, leaving any
-		/// place it held before.
+		/// The player takes that place, leaving any place it held before.
 		/// </summary>
-		string NewArenaWiner(Dictionary<string, string> theForm)
+		string NewArenaWiner(string theId, string theName, int thePower, int theIndex)
 		{
-			if (!TryField(theForm, "ID", out string id) || !TryInt(theForm, "PowerValue", out int power)
-				|| !TryInt(theForm, "ArenaIndex", out int index) || index < 0 || index >= OutOfBoardIndex) return null;
-			TryField(theForm, "PlayerName", out string name);
-			foreach (int held in m_Arena.Where(theEntry => theEntry.Value.Id == id).Select(theEntry => theEntry.Key).ToList())
+			foreach (int held in m_Arena.Where(theEntry => theEntry.Value.Id == theId).Select(theEntry => theEntry.Key).ToList())
 			{
 				m_Arena.Remove(held);
 			}
-			m_Arena[index] = new Place { Id = id, Name = name.Length > 0 ? name : id, Power = power };
+			m_Arena[theIndex] = new Place { Id = theId, Name = theName, Power = thePower };
 			return "ok";
 		}
 
 		/// <summary>
-		/// Field ID. One Id_COL_Index_COL_PlayerName_COL_PowerValue row per held place, by place, and
+		/// One Id_COL_Index_COL_PlayerName_COL_PowerValue row per held place, by place, and
 		/// last the asker's own row (Index 100 when it holds no place).
 		/// </summary>
-		string RequestArenaList(Dictionary<string, string> theForm)
+		string RequestArenaList(string theAsker)
 		{
-			TryField(theForm, "ID", out string asker);
 			List<string> rows = new List<string>();
 			string own = null;
 			foreach (KeyValuePair<int, Place> entry in m_Arena)
 			{
 				string row = string.Join("_COL_", entry.Value.Id, entry.Key, entry.Value.Name, entry.Value.Power);
 				rows.Add(row);
-				if (entry.Value.Id == asker) own = row;
+				if (entry.Value.Id == theAsker) own = row;
 			}
 			if (own == null)
 			{
-				string name = m_Scores.TryGetValue(asker, out Score score) ? score.Name : "You";
-				own = string.Join("_COL_", asker.Length > 0 ? asker : "You", OutOfBoardIndex, name, 0);
+				string name = m_Scores.TryGetValue(theAsker, out Score score) ? score.Name : "You";
+				own = string.Join("_COL_", theAsker, OutOfBoardIndex, name, 0);
 			}
 			rows.Add(own);
 			return string.Join("_ROW_", rows);
