@@ -75,31 +75,63 @@ namespace Host
 		}
 
 		/// <summary>
-		/// An object by the names from the root down, joined by "/".
+		/// An object by the names from the root down, joined by "/"; "Name#N" is the Nth child of
+		/// that name (list items copied from one prefab share a name).
 		/// </summary>
 		public static GameObject Find(string thePath)
 		{
-			string[] names = thePath.Split('/', 2);
+			string[] names = thePath.Split('/');
 			foreach (GameObject root in Engine.Roots())
 			{
 				if (root.name != names[0]) continue;
-				if (names.Length == 1) return root;
-				Transform t = root.transform.Find(names[1]);
+				Transform t = root.transform;
+				for (int i = 1; i < names.Length && t != null; i++) t = Child(t, names[i]);
 				if (t != null) return t.gameObject;
+			}
+			return null;
+		}
+
+		static Transform Child(Transform theParent, string theName)
+		{
+			int nth;
+			int mark = theName.LastIndexOf('#');
+			if (mark > 0 && int.TryParse(theName.Substring(mark + 1), out nth)) theName = theName.Substring(0, mark);
+			else nth = 1;
+			for (int i = 0; i < theParent.childCount; i++)
+			{
+				Transform c = theParent.GetChild(i);
+				if (c.name == theName && --nth == 0) return c;
 			}
 			return null;
 		}
 
 		public static string PathOf(GameObject theGO)
 		{
-			string path = theGO.name;
-			for (Transform t = theGO.transform.parent; t != null; t = t.parent) path = t.name + "/" + path;
+			string path = NameOf(theGO.transform);
+			for (Transform t = theGO.transform.parent; t != null; t = t.parent) path = NameOf(t) + "/" + path;
 			return path;
 		}
 
 		/// <summary>
-		/// The scene, then every active label with its text and every object that answers a click or
-		/// a press, under thePrefix when one is given.
+		/// The name, with "#N" after it when N - 1 siblings before it have that name too.
+		/// </summary>
+		static string NameOf(Transform theT)
+		{
+			if (theT.parent == null) return theT.name;
+			int nth = 0;
+			for (int i = 0; i < theT.parent.childCount; i++)
+			{
+				Transform c = theT.parent.GetChild(i);
+				if (c.name == theT.name) nth++;
+				if (c == theT) break;
+			}
+			return nth > 1 ? theT.name + "#" + nth : theT.name;
+		}
+
+		/// <summary>
+		/// The scene, then every active label with its text, every active sprite with its sprite name
+		/// (locks, marks and stars), and every object that answers a click or a press, under thePrefix
+		/// when one is given.
 		/// </summary>
 		public static string Show(string thePrefix)
 		{
@@ -118,6 +150,8 @@ namespace Host
 			{
 				UILabel label = theGO.GetComponent<UILabel>();
 				if (label != null) theText.Append(path + " = \"" + label.text + "\"\n");
+				UISprite sprite = theGO.GetComponent<UISprite>();
+				if (sprite != null) theText.Append(path + " = sprite \"" + sprite.spriteName + "\"\n");
 				string kind = Answers(theGO);
 				if (kind != null) theClickable.Add("[" + kind + "] " + path);
 			}

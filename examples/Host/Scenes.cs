@@ -13,6 +13,16 @@ namespace Host
 		{
 			Engine.RegisterScene("Start", () => MenuScenes.Start(theServerUrl));
 			Engine.RegisterScene("Loading", MenuScenes.Loading);
+			// The old menu: one layout, opened on the tab its name says.
+			foreach (var tab in new[] {
+				("Tabs_Level", MainGUIManager.EInitGUIState.EIGS_Level),
+				("Tabs_Gun", MainGUIManager.EInitGUIState.EIGS_Gun),
+				("Tabs_UpGrade", MainGUIManager.EInitGUIState.EIGS_UpGrade),
+				("Tabs_Shop", MainGUIManager.EInitGUIState.EIGS_Shop) })
+			{
+				MainGUIManager.EInitGUIState state = tab.Item2;
+				Engine.RegisterScene(tab.Item1, () => OldMenuScenes.Build(state));
+			}
 			Engine.LoadScene("Start");
 			Engine.Step(Commands.FrameTime);
 		}
