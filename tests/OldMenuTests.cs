@@ -190,19 +190,24 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RandomShopFillsFourSlotsTwoForCashTwoForGold()
+		public void RandomShopFillsFourSlotsWithPartStuffsTwoForCashTwoForGold()
 		{
-			Play.Begin();
-			Play.Go("Tabs_Shop");
-			for (int i = 1; i <= 4; i++)
+			for (int seed = 1; seed <= 40; seed++)
 			{
-				string unit = Money + "RandomShop/Unit_" + i + "/";
-				Assert.Matches(@"^\S.* x [1-3]$", Play.Text(unit + "Label_Name"));
-				Assert.True(int.Parse(Play.Text(unit + "Label_Price")) > 0);
-				Assert.NotEqual(string.Empty, Play.Find(unit + "Sprite_Image").GetComponent<UISprite>().spriteName);
-				Assert.Equal(i <= 2 ? "Cash" : "glod", Play.Find(unit + "Sprite_MoneyType").GetComponent<UISprite>().spriteName);
+				Play.Begin(null, seed);
+				Play.Go("Tabs_Shop");
+				for (int i = 1; i <= 4; i++)
+				{
+					string unit = Money + "RandomShop/Unit_" + i + "/";
+					string[] nameAndCount = Play.Text(unit + "Label_Name").Split(" x ");
+					Assert.Contains(Game_Common.DataManager.PartStuffArray, p => p.Name == nameAndCount[0]);
+					Assert.InRange(int.Parse(nameAndCount[1]), 1, 3);
+					Assert.True(int.Parse(Play.Text(unit + "Label_Price")) > 0);
+					Assert.NotEqual(string.Empty, Play.Find(unit + "Sprite_Image").GetComponent<UISprite>().spriteName);
+					Assert.Equal(i <= 2 ? "Cash" : "glod", Play.Find(unit + "Sprite_MoneyType").GetComponent<UISprite>().spriteName);
+				}
+				Play.NoErrors();
 			}
-			Play.NoErrors();
 		}
 
 		[Fact]

@@ -12,11 +12,12 @@ namespace Tests
 	public static class Play
 	{
 		/// <summary>
-		/// A fresh engine, no handler left on the game's static events, and the Start scene loaded.
+		/// A fresh engine (its random numbers from theSeed), no handler left on the game's static
+		/// events, and the Start scene loaded.
 		/// </summary>
-		public static void Begin(string theServerUrl = null)
+		public static void Begin(string theServerUrl = null, int theSeed = 1)
 		{
-			Engine.Reset();
+			Engine.Reset(theSeed);
 			InputDB.Reset();
 			foreach (Type t in typeof(Game_Common).Assembly.GetTypes())
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
