@@ -106,7 +106,7 @@ namespace Tests
 			Assert.Equal(score, FakeLeaderBoard.instance.GetPlayerScore().PlayerScore);
 			Play.Click("UI Root/Result/Btn_Main");
 			Play.Wait(0.1f);
-			Assert.Equal("Loading", Application.loadedLevelName);
+			Assert.Equal("MainScene", Application.loadedLevelName);
 			Play.NoErrors();
 		}
 

@@ -130,8 +130,9 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The scene, then every active label with its text and every object that answers a click or
-		/// a press, under thePrefix when one is given.
+		/// The scene, then every active label with its text, every active sprite (signs, locks, marks)
+		/// with its sprite name and every object that answers a click or a press, under thePrefix when
+		/// one is given.
 		/// </summary>
 		public static string Show(string thePrefix)
 		{
@@ -150,6 +151,8 @@ namespace Host
 			{
 				UILabel label = theGO.GetComponent<UILabel>();
 				if (label != null) theText.Append(path + " = \"" + label.text + "\"\n");
+				UISprite sprite = theGO.GetComponent<UISprite>();
+				if (sprite != null) theText.Append(path + " = sprite \"" + sprite.spriteName + "\"\n");
 				string kind = Answers(theGO);
 				if (kind != null) theClickable.Add("[" + kind + "] " + path);
 			}

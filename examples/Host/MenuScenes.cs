@@ -1,4 +1,4 @@
-// The Start, Loading and MainScene scenes.
+// The Start and Loading scenes.
 using UnityEngine;
 using static Host.Build;
 

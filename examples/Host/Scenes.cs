@@ -13,6 +13,7 @@ namespace Host
 		{
 			Engine.RegisterScene("Start", () => MenuScenes.Start(theServerUrl));
 			Engine.RegisterScene("Loading", MenuScenes.Loading);
+			Engine.RegisterScene("MainScene", MainScene.Build);
 			DataType.StageData[] stages = DataManager.LoadTable<DataType.LevelsTables>("LevelsTables").Stages;
 			for (int i = 0; i < stages.Length; i++)
 			{
