@@ -1,6 +1,5 @@
 // In game: levels won and lost, the old spawner, survival, the arena, the HUD and its buttons, the
 // in-game offer and the zombies' reactions, through the host's scenes and a player's presses.
-using System;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -20,15 +19,6 @@ namespace Tests
 			Play.Go("Stage_" + theStage);
 		}
 
-		/// <summary>
-		/// Runs the game until the condition holds, for at most theSeconds.
-		/// </summary>
-		static void Until(Func<bool> theCondition, float theSeconds = 90)
-		{
-			for (float t = 0; t < theSeconds && !theCondition(); t += 0.2f) Play.Wait(0.2f);
-			Assert.True(theCondition(), "not reached in " + theSeconds + " s");
-		}
-
 		[Fact]
 		public void LevelWonByHoldingFirePaysTheListedAwardAndOpensTheNext()
 		{
@@ -36,7 +26,7 @@ namespace Tests
 			DataType.LevelAwardData award = Game_Common.LevelsDataManager.LevelAwardDataArray[1];
 			int cash = Play.Cash, gold = Play.Gold;
 			Play.Run("press " + Hud + "Btn_Fire");
-			Until(() => Play.Active("UI Root/Success"));
+			Play.Until(() => Play.Active("UI Root/Success"));
 			Assert.Equal(award.CashAward.ToString(), Play.Text("UI Root/Success/Label_Cash"));
 			Assert.Equal(award.FirstGoldAward.ToString(), Play.Text("UI Root/Success/Label_Gold"));
 			Assert.Equal(award.GameItemNum_1.ToString(), Play.Text("UI Root/Success/Item_1/Label"));
@@ -59,7 +49,7 @@ namespace Tests
 		{
 			Level(0, 0);
 			int cash = Play.Cash;
-			Until(() => Play.Active("UI Root/Fail"));
+			Play.Until(() => Play.Active("UI Root/Fail"));
 			Assert.Equal("Score: 0", Play.Text("UI Root/Fail/Label_Score"));
 			Assert.Equal("100", Play.Text("UI Root/Fail/Label_Cash"));
 			Assert.Equal(cash + 100, Play.Cash);
@@ -78,7 +68,7 @@ namespace Tests
 			Level(2, 0);
 			Assert.True(LevelManager.instance.isOldSpawn);
 			Play.Run("press " + Hud + "Btn_Fire");
-			Until(() => Play.Active("UI Root/Success"));
+			Play.Until(() => Play.Active("UI Root/Success"));
 			Assert.Equal("Score: 40", Play.Text("UI Root/Success/Label_Score"));
 			Play.NoErrors();
 		}
@@ -90,7 +80,7 @@ namespace Tests
 			Play.Go("Stage_Survivor");
 			int cash = Play.Cash;
 			Play.Run("press " + Hud + "Btn_Fire");
-			Until(() => Play.Active("UI Root/Result"));
+			Play.Until(() => Play.Active("UI Root/Result"));
 			int score = int.Parse(Play.Text("UI Root/Result/Label_Score").Substring("Score: ".Length));
 			Assert.True(score > 0);
 			Assert.Equal((score / 10 + 100).ToString(), Play.Text("UI Root/Result/Label_Cash"));
@@ -121,7 +111,7 @@ namespace Tests
 			Assert.Equal("Stage_Arena", Application.loadedLevelName);
 			Assert.False(Game_Common.ArenaManager.IsCanArenaBattle());
 			Play.Run("press " + Hud + "Btn_Fire");
-			Until(() => Play.Active("UI Root/Result"));
+			Play.Until(() => Play.Active("UI Root/Result"));
 			Assert.Equal("You win! Place 9 is yours.", Play.Text("UI Root/Result/Label"));
 			Assert.Equal("Player@9:200", won);
 
@@ -129,7 +119,7 @@ namespace Tests
 			won = null;
 			Game_Common.ArenaManager.BeginArenaBattle(100000, "Bot 1", 0);
 			Play.Wait(0.2f);
-			Until(() => Play.Active("UI Root/Result"));
+			Play.Until(() => Play.Active("UI Root/Result"));
 			Assert.Equal("You lose.", Play.Text("UI Root/Result/Label"));
 			Assert.Null(won);
 			Play.NoErrors();
@@ -239,10 +229,10 @@ namespace Tests
 		public void ZombiesAnimateSoundAndScore()
 		{
 			Level(0, 0);
-			Until(() => Commands.Find("Zombie(Clone)") != null, 5);
+			Play.Until(() => Commands.Find("Zombie(Clone)") != null, 5);
 			GameObject zombie = Commands.Find("Zombie(Clone)");
 			Assert.Equal("zombie_spawn", zombie.GetComponent<AudioSource>().played[0].name);
-			Until(() => zombie.GetComponent<Animation>().playing == "attack", 20);
+			Play.Until(() => zombie.GetComponent<Animation>().playing == "attack", 20);
 			Assert.Contains(zombie.GetComponent<AudioSource>().played, c => c.name == "zombie_attack");
 			Play.Wait(0.6f);
 			Assert.Equal("walk", zombie.GetComponent<Animation>().playing);
@@ -252,7 +242,7 @@ namespace Tests
 			Play.Wait(0.1f);
 			Assert.True(zombie == null);
 			Play.Run("press " + Hud + "Btn_Fire");
-			Until(() => Play.Active("UI Root/Success"));
+			Play.Until(() => Play.Active("UI Root/Success"));
 			Assert.Equal("Score: 20", Play.Text("UI Root/Success/Label_Score"));
 			Play.NoErrors();
 		}

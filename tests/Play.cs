@@ -50,6 +50,15 @@ namespace Tests
 			Engine.Run(theSeconds, Commands.FrameTime);
 		}
 
+		/// <summary>
+		/// Runs the game until the condition holds, for at most theSeconds.
+		/// </summary>
+		public static void Until(Func<bool> theCondition, float theSeconds = 90)
+		{
+			for (float t = 0; t < theSeconds && !theCondition(); t += 0.2f) Wait(0.2f);
+			Assert.True(theCondition(), "not reached in " + theSeconds + " s");
+		}
+
 		public static GameObject Find(string thePath)
 		{
 			GameObject go = Commands.Find(thePath);
