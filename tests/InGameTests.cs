@@ -63,13 +63,16 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OldSpawnerLevelIsWonByHoldingFire()
+		public void OldSpawnerLevelIsWonByHoldingFireAndHardPaysMore()
 		{
 			Level(2, 0);
+			PlayerPrefs.SetInt("Difficulty", (int)LevelManager.EGameDifficulty.EGD_Hard);
+			Play.Go("Stage_2");
 			Assert.True(LevelManager.instance.isOldSpawn);
 			Play.Run("press " + Hud + "Btn_Fire");
 			Play.Until(() => Play.Active("UI Root/Success"));
 			Assert.Equal("Score: 40", Play.Text("UI Root/Success/Label_Score"));
+			Assert.Equal((Game_Common.LevelsDataManager.LevelAwardDataArray[8].CashAward * 3 / 2).ToString(), Play.Text("UI Root/Success/Label_Cash"));
 			Play.NoErrors();
 		}
 
@@ -79,7 +82,11 @@ namespace Tests
 			Play.Begin();
 			Play.Go("Stage_Survivor");
 			int cash = Play.Cash;
+			Assert.Equal("Survivor", Play.Text(Hud + "Label_Message"));
 			Play.Run("press " + Hud + "Btn_Fire");
+			Play.Until(() => Play.Active(Hud + "Label_HUDPoint"));
+			Assert.StartsWith("+", Play.Text(Hud + "Label_HUDPoint"));
+			Play.Until(() => Commands.Find("Zombie(Clone)/BossSign(Clone)") != null);
 			Play.Until(() => Play.Active("UI Root/Result"));
 			int score = int.Parse(Play.Text("UI Root/Result/Label_Score").Substring("Score: ".Length));
 			Assert.True(score > 0);
@@ -222,6 +229,41 @@ namespace Tests
 			Assert.True(Play.Active("UI Root/Offer"));
 			Play.Click("UI Root/Offer/Btn_Later");
 			Assert.False(Play.Active("UI Root/Offer"));
+			Play.NoErrors();
+		}
+
+		[Fact]
+		public void OfferSellsBombsOrHealsWhenNoDearerGunIsLeft()
+		{
+			Play.Begin();
+			foreach (string gun in new[] { "M1911", "AK47", "FAL", "MAS-36", "MK11" }) PlayerPrefs.SetInt("Weapon_" + gun + "_Owned", 1);
+			PlayerDataManager.MoneyManager.AddGold(10);
+			Play.Go("Stage_0");
+			Play.Click(Hud + "Btn_Offer");
+			Assert.Equal("x 5", Play.Text("UI Root/Offer/Label_GoodNum"));
+			string good = Play.Find("UI Root/Offer/Good").GetComponent<UI2DSprite>().sprite2D.name;
+			int price = good == "Bomb" ? StoreManager.instance.BombGoldPrice : StoreManager.instance.HealGoldPrice;
+			Assert.Equal((5 * price).ToString(), Play.Text("UI Root/Offer/Btn_Buy/Label"));
+			Play.Click("UI Root/Offer/Btn_Buy");
+			Assert.Equal(20 - 5 * price, Play.Gold);
+			Assert.Equal("8", Play.Text(Hud + (good == "Bomb" ? "Label_Bomb" : "Label_Heal")));
+			Play.NoErrors();
+		}
+
+		[Fact]
+		public void WeaponComesWithItsUpgradesAndStrengthening()
+		{
+			Play.Begin();
+			PlayerPrefs.SetInt("Weapon_Config_M9_Scope_Owned", 1);
+			PlayerPrefs.SetInt("Weapon_Config_M9_Scope_Applied", 1);
+			Game_Common.PlayerDataManager.WeaponStrengthen("M9", 1);
+			Game_Common.PlayerDataManager.WeaponStrengthen("M9", 1);
+			Play.Go("Stage_0");
+			Play.Wait(1.1f);
+			GunScript gun = PlayerWeapons.PW.weapons[0].GetComponent<GunScript>();
+			Assert.Equal(60f, gun.range);
+			Assert.Equal(12f, gun.damage);
+			Assert.Equal("Scope", StoreManager.instance.GetWIBySaveStr("M9").appliedUpgrades[0]);
 			Play.NoErrors();
 		}
 
