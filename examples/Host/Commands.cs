@@ -131,8 +131,8 @@ namespace Host
 
 		/// <summary>
 		/// The scene, then every active label with its text, every active sprite with its sprite name
-		/// (locks, marks and stars), and every object that answers a click or a press, under thePrefix
-		/// when one is given.
+		/// and its fill when not full (locks, marks, stars, the health bar), and every object that
+		/// answers a click or a press, under thePrefix when one is given.
 		/// </summary>
 		public static string Show(string thePrefix)
 		{
@@ -152,7 +152,7 @@ namespace Host
 				UILabel label = theGO.GetComponent<UILabel>();
 				if (label != null) theText.Append(path + " = \"" + label.text + "\"\n");
 				UISprite sprite = theGO.GetComponent<UISprite>();
-				if (sprite != null) theText.Append(path + " = sprite \"" + sprite.spriteName + "\"\n");
+				if (sprite != null) theText.Append(path + " = sprite \"" + sprite.spriteName + "\"" + (sprite.fillAmount < 1 ? " fill " + sprite.fillAmount.ToString("0.00") : "") + "\n");
 				string kind = Answers(theGO);
 				if (kind != null) theClickable.Add("[" + kind + "] " + path);
 			}

@@ -93,11 +93,14 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The menus show the gun in use on a preview stand, which holds it like a player would.
+		/// The menus show the gun in use on a preview stand, which holds it like a player would; the
+		/// stand's reflection shares the stand's materials.
 		/// </summary>
 		public static void WeaponPreview()
 		{
-			Go<PlayerWeapons>("WeaponPreview", null);
+			GameObject preview = Go<PlayerWeapons>("WeaponPreview", null).gameObject;
+			Renderer stand = Go<Renderer>("Stand", preview, r => r.sharedMaterials = new[] { new Material { name = "stand" } });
+			Add<SharedM>(Add<Renderer>(Go("Reflection", preview)).gameObject, m => m.TargetRender = stand);
 		}
 
 		/// <summary>
