@@ -288,7 +288,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random generator = new System.Random(1);
+		static System.Random generator = new System.Random();
 
 		public static void InitState(int theSeed)
 		{
