@@ -58,9 +58,12 @@ namespace Tests
 			for (int i = 1001; i <= 1028; i++) player.AddGameItemNum(i, 100);
 			PlayerDataManager.MoneyManager.AddCash(100000);
 			PlayerDataManager.MoneyManager.AddGold(100);
+			// A ninth cost row is a ninth level, whatever the count of weapons.
+			DataManager data = Game_Common.DataManager;
+			data.WeaponPartUpgradeCostArray = data.WeaponPartUpgradeCostArray.Append(data.WeaponPartUpgradeCostArray[7]).ToArray();
 			while (weapons.UpgradeWeaponPart("M9", 2)) { }
-			Assert.Equal(Game_Common.DataManager.WeaponStrengthenInfoArray.Length, player.WeaponStrengthenDataDict["M9"].GetLv(2));
-			Assert.Equal(100 - 1 - 2 - 3, Play.Gold - 10);
+			Assert.Equal(9, player.WeaponStrengthenDataDict["M9"].GetLv(2));
+			Assert.Equal(100 - 1 - 2 - 3 - 4, Play.Gold - 10);
 			Play.NoErrors();
 		}
 

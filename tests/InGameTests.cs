@@ -27,6 +27,8 @@ namespace Tests
 			int cash = Play.Cash, gold = Play.Gold;
 			Play.Run("press " + Hud + "Btn_Fire");
 			Play.Until(() => Play.Active("UI Root/Success"));
+			// Points that come after the win (a second kill in the same frame) pay nothing more.
+			LevelManager.instance.AddPoint(10);
 			Assert.Equal(award.CashAward.ToString(), Play.Text("UI Root/Success/Label_Cash"));
 			Assert.Equal(award.FirstGoldAward.ToString(), Play.Text("UI Root/Success/Label_Gold"));
 			Assert.Equal(award.GameItemNum_1.ToString(), Play.Text("UI Root/Success/Item_1/Label"));
@@ -278,8 +280,15 @@ namespace Tests
 			Assert.Contains(zombie.GetComponent<AudioSource>().played, c => c.name == "zombie_attack");
 			Play.Wait(0.6f);
 			Assert.Equal("walk", zombie.GetComponent<Animation>().playing);
+			// A stun during an attack keeps the hurt clip past the attack's end, until the stun is over.
+			zombie.SendMessage("EnemyAttack");
+			Play.Wait(0.3f);
 			zombie.SendMessage("ApplyDamage", 1f);
 			Assert.Equal("hurt", zombie.GetComponent<Animation>().playing);
+			Play.Wait(0.24f);
+			Assert.Equal("hurt", zombie.GetComponent<Animation>().playing);
+			Play.Wait(0.1f);
+			Assert.Equal("walk", zombie.GetComponent<Animation>().playing);
 			zombie.SendMessage("ApplyDamage", 100f);
 			Play.Wait(0.1f);
 			Assert.True(zombie == null);

@@ -243,6 +243,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LoopScrollViewMovesAHorizontalListsEndPastItsOtherEnd()
+		{
+			Play.Begin();
+			UIPanel panel = Build.Panel(null, "List");
+			panel.baseClipRegion = new Vector4(100, 0, 300, 100);
+			UIGrid grid = Build.Go<UIGrid>("Grid", panel.gameObject, g => g.cellWidth = 100);
+			UIWidget[] items = new UIWidget[8];
+			for (int i = 0; i < items.Length; i++) items[i] = Build.Go<UIWidget>("Item", grid.gameObject);
+			grid.Reposition();
+			Build.Add<SZUILoopScrollView>(grid.gameObject);
+			Play.Wait(0.02f);
+			Assert.Equal(-100, items[7].transform.localPosition.x);
+			panel.clipOffset = new Vector2(500, 0);
+			Play.Wait(0.02f);
+			Assert.Equal(700, items[7].transform.localPosition.x);
+			Play.NoErrors();
+		}
+
+		[Fact]
 		public void StrengthenShowsCostsAndSpendsMaterialsCashAndGold()
 		{
 			Play.Begin();

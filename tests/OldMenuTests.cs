@@ -127,6 +127,8 @@ namespace Tests
 			Play.Go("Tabs_UpGrade");
 			Play.Wait(0.6f);
 			Assert.Equal("Scope  :  Damage", Play.Text(Up + "Parts/Part(Clone)/Label_Name"));
+			// The list is built twice as the tab opens; the second build lays out only its own items.
+			Assert.Equal(Vector3.zero, Play.Find(Up + "Parts/Part(Clone)").transform.localPosition);
 			Assert.True(Play.Active(Up + "Parts/Part(Clone)/Lock"));
 
 			// The scope adds 20 range to M9's 40: two blue stars after four white ones, not kept.

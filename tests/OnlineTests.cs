@@ -56,6 +56,9 @@ namespace Tests
 		public void ArenaTabListsTheServersPlacesAndAWinTakesTheOpponentsPlace()
 		{
 			Play.Go("MainScene");
+			// Left before the reply comes, the panel asks again when it opens.
+			Play.Click(Battle + "AllBattle/Btn_Arena");
+			Play.Click("UI Root/MainGUI/PlayerBar/Btn_Back");
 			Play.Click(Battle + "AllBattle/Btn_Arena");
 			Play.Wait(0.1f);
 			Assert.Equal("Bot 1", Play.Text(Battle + "Arena/LeaderBoard/Row_1/Label-PlayerName"));

@@ -91,9 +91,9 @@ public class FPS_Request : MonoBehaviour
 		{
 				string tm_str = theVaule;
 				string[] scoreRows = Regex.Split (tm_str.Trim (), "_ROW_");			// seperate string by "_ROW_", every score is seperated by "_ROW_"
-				// Only an exactly empty reply is skipped; arenaLBD keeps its earlier value and no
+				// An empty or blank reply is skipped; arenaLBD keeps its earlier value and no
 				// event is dispatched.
-				if (String.Empty == theVaule) {
+				if (String.Empty == tm_str.Trim ()) {
 						return;
 				}
 				arenaLBD = new UIGO_TabBattle_Arena_Manager.ArenaLeaderBoardData[scoreRows.Length]; 	// setup size of online leader board data array

@@ -204,8 +204,10 @@ public class FakeLeaderBoard : MonoBehaviour
         var firstScore = fakeLocalScoreList[0];
         if (!firstScore.IsBAT)
             PlayerContinuousFirst++;
-        // Once the player has led on more than 2 submissions, rivals are raised past the leader
-        // and the count restarts.
+        else
+            PlayerContinuousFirst = 0;
+        // Once the player has led on more than 2 submissions in a row, rivals are raised past the
+        // leader and the count restarts.
         if (maxPlayerContinuousFirst < PlayerContinuousFirst)
         {
             AddLocalBATScore(firstScore.PlayerScore);

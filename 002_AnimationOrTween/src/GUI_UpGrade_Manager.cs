@@ -67,7 +67,8 @@ public class GUI_UpGrade_Manager : MonoBehaviour {
 
 	/// <summary>
 	/// Children are gathered into an array first and destroyed afterwards; Destroy is deferred to
-	/// the end of the frame, so a Reposition in the same frame could still see them.
+	/// the end of the frame, so each is taken off the grid first, out of a Reposition in the same
+	/// frame.
 	/// </summary>
 	private void ClearPartsList()
 	{
@@ -80,6 +81,7 @@ public class GUI_UpGrade_Manager : MonoBehaviour {
 		}
 		for(int i = 0;i < theArraySize;i ++)
 		{
+			theChildArray[i].transform.parent = null;
 			Destroy(theChildArray[i]);
 		}
 	}

@@ -164,7 +164,7 @@ public class LevelManager : MonoBehaviour {
 	}
 	
 	IEnumerator Spawn(LevelSpawner LS_JS) {
-		if(LS_JS.spawning) yield return 0; //LS_JS.spawning 是正在生成标志，表示了一个关卡每一波会执行这段协同程序一次，它表示整个协同程序是否执行完毕
+		if(LS_JS.spawning) yield break; //LS_JS.spawning 是正在生成标志，表示了一个关卡每一波会执行这段协同程序一次，它表示整个协同程序是否执行完毕
 		LS_JS.spawning = true;
 		while(LS_JS.curWave < LS_JS.waves.Length) {
 			
@@ -272,8 +272,9 @@ public class LevelManager : MonoBehaviour {
 	
 	void IfSuccess()
 	{
-		// Both conditions are needed, so clearing the field between waves does not count as a win.
-		if(EnemyMovement.enemies <= 0 && bSpawnedAll)
+		// Both conditions are needed, so clearing the field between waves does not count as a win;
+		// points that come after the win do not win again.
+		if(EnemyMovement.enemies <= 0 && bSpawnedAll && LevelState != ELevelState.ELS_Success)
 		{
 			ResultSuccess();
 		}

@@ -89,6 +89,7 @@ public class SVItem_Btn_Gun : MonoBehaviour {
 	{
 		GameObject tLabel = this.transform.FindChild("Label_Bullet").gameObject;
 		tLabel.SetActive(true);
+		tLabel.GetComponent<UILabel>().text = this.GetBulletDisplayString() + "/X";
 	}
 	
 	/// <summary>

@@ -67,7 +67,7 @@ public class SZUILoopScrollView : MonoBehaviour
 
 			if (index != -1) {
 				UIWidget item = itemList [index];
-				Vector3 pos = new Vector3 (dir * posParam.x * posParam.z, dir * posParam.y * posParam.w, 0);
+				Vector3 pos = new Vector3 (-dir * posParam.x * posParam.z, dir * posParam.y * posParam.w, 0);
 	
 				// Listeners are told before the move so they can refill the item for its new
 				// place.

@@ -78,11 +78,13 @@ public class StartGUIManager : MonoBehaviour {
 			}
 			else
 			{
-				// Placeholder rows keep whatever colour they last had, since only filled rows set
-				// colour.
+				// Placeholder rows are reset to white too, since a slot may have held the player.
 				UIGO_DataArray[i].transform.FindChild("Label-Postion").GetComponent<UILabel>().text = (i+1).ToString();
 				UIGO_DataArray[i].transform.FindChild("Label-PlayerName").GetComponent<UILabel>().text = "PlayerName";
 				UIGO_DataArray[i].transform.FindChild("Label-Score").GetComponent<UILabel>().text = "0";
+				UIGO_DataArray[i].transform.FindChild("Label-Postion").GetComponent<UILabel>().color = Color.white;
+				UIGO_DataArray[i].transform.FindChild("Label-PlayerName").GetComponent<UILabel>().color = Color.white;
+				UIGO_DataArray[i].transform.FindChild("Label-Score").GetComponent<UILabel>().color = Color.white;
 			}
 		}
 

@@ -19,6 +19,8 @@ public class UIGO_TabBattle_Arena_Manager : MonoBehaviour
 		UIGO_MainGUIManager.instance.SetTitle("Arena");
 		UIGO_MainGUIManager.instance.SetCurrentHierarchyUI(this.gameObject);
 		StartCoroutine("CDTimeUpdate");
+		// A reply that came while the panel was away was dropped, so the board is asked for again.
+		if (!UIGO_LeaderBoard.activeSelf) Init();
 	}
 	
 	private void OnDisable()
@@ -153,8 +155,8 @@ public class UIGO_TabBattle_Arena_Manager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Results are dropped when the array is null or the arena panel is inactive, so an inactive
-	/// panel keeps its loading state.
+	/// Results are dropped when the array is null or the arena panel is inactive; an inactive panel
+	/// keeps its loading state and asks again when it opens.
 	/// </summary>
 	public static void OnGetArenaLeaderBoardDataSucceed(ArenaLeaderBoardData[] theDataArray)
 	{

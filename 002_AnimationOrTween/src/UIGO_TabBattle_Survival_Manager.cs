@@ -47,8 +47,8 @@ public class UIGO_TabBattle_Survival_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills every fixed row: rows past the returned data get placeholder name and score zero, and
-    /// extra entries beyond the row count are ignored.
+    /// Fills every fixed row: rows past the returned data get placeholder name and score zero in
+    /// white, and extra entries beyond the row count are ignored.
     /// </summary>
     public void SetLeaderBoardData( LeaderBoardInOne.LeaderBoardData[] theDataArray, LeaderBoardInOne.LeaderBoardData thePlayerData )
     {
@@ -79,6 +79,9 @@ public class UIGO_TabBattle_Survival_Manager : MonoBehaviour
             	UIGO_DataArray[i].transform.FindChild("Label-Position").GetComponent<UILabel>().text = ( i + 1 ).ToString();
             	UIGO_DataArray[i].transform.FindChild("Label-PlayerName").GetComponent<UILabel>().text = "PlayerName";
                 UIGO_DataArray[i].transform.FindChild("Label-Score").GetComponent<UILabel>().text = "0";
+            	UIGO_DataArray[i].transform.FindChild("Label-Position").GetComponent<UILabel>().color = Color.white;
+            	UIGO_DataArray[i].transform.FindChild("Label-PlayerName").GetComponent<UILabel>().color = Color.white;
+                UIGO_DataArray[i].transform.FindChild("Label-Score").GetComponent<UILabel>().color = Color.white;
             }
        	}
        	UIWC_RankInfo.transform.FindChild("Label-Rank").GetComponent<UILabel>().text = "YourRank: " + thePlayerData.Rank;

@@ -77,8 +77,8 @@ public class UIGO_TabWeapon_Part_Manager : MonoBehaviour
     
     private void SetOption( Upgrade theUpgradeJS )
     {
-        // Cash price is rounded for display, while the buy handler truncates it with an int cast.
-        UILabel_Cash.text = "" + Mathf.RoundToInt( theUpgradeJS.buyPrice );//Upgrade JS
+        // Cash price is cut to an int for display, as the buy handler charges it.
+        UILabel_Cash.text = "" + (int)theUpgradeJS.buyPrice;//Upgrade JS
         UILabel_Gold.text = "" + theUpgradeJS.buyGoldPrice;//Upgrade JS
         UIGO_UnOwnPanel.gameObject.SetActive( !theUpgradeJS.owned );
     }

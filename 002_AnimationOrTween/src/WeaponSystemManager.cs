@@ -143,9 +143,8 @@ public class WeaponSystemManager : MonoBehaviour {
 		GunScript tempScript = (GunScript) WeaponInfoJS.gameObject.GetComponent("GunScript");
 		
 		
-		// Levels are capped at the length of WeaponStrengthenInfoArray, the same array indexed by
-		// weapon below.
-		int totalLevel = Game_Common.DataManager.WeaponStrengthenInfoArray.Length; //total Level
+		// Levels are capped at the length of WeaponPartUpgradeCostArray, which has a row per level.
+		int totalLevel = Game_Common.DataManager.WeaponPartUpgradeCostArray.Length; //total Level
 		
 		theDmgLv = (theDmgLv <= totalLevel) ? theDmgLv : totalLevel;
 		theF_RateLv = (theF_RateLv <= totalLevel) ? theF_RateLv : totalLevel;
@@ -252,7 +251,7 @@ public class WeaponSystemManager : MonoBehaviour {
 	public bool CanWeaponPartUpgrade(string theWeaponSaveStr, int thePartIndex)
 	{
 		//can strengthen
-		int TotalLv = Game_Common.DataManager.WeaponStrengthenInfoArray.Length;
+		int TotalLv = Game_Common.DataManager.WeaponPartUpgradeCostArray.Length;
 		int ArrayLeng = 7;
 		int Lv = 0;
 		

@@ -22,14 +22,16 @@ public class ZombieAnim : MonoBehaviour {
 		animation.Stop();
 		animation.Play(AttackClip.name);
 
-		StartCoroutine(ReSetState());
+		StartCoroutine("ReSetState");
 	}
 
 	/// <summary>
-	/// The hurt clip keeps playing until StunOver switches back to the move clip.
+	/// The hurt clip keeps playing until StunOver switches back to the move clip; a pending return
+	/// from an attack is dropped.
 	/// </summary>
 	void ApplyStun() {
 		
+		StopCoroutine("ReSetState");
 		animation.Stop();
 		animation.Play(beHurtClip.name);
 	}
