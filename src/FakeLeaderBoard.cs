@@ -82,11 +82,11 @@ public class FakeLeaderBoard : MonoBehaviour
 
     bool IsNewDayAfterPreviousSubmitScore()
     {
-        int dayPlayerPreviousSubmitScore = 0;
-        dayPlayerPreviousSubmitScore = DateTime.Now.Day;
+        int today = 0;
+        today = DateTime.Now.Day;
         // Compares the day of the month only. The default -1 means the score was never stored,
         // which counts as a new day.
-        if (dayPlayerPreviousSubmitScore != PlayerScroePreviousDay)
+        if (today != PlayerScroePreviousDay)
             return true;
         return false;
     }

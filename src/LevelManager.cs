@@ -307,7 +307,7 @@ public class LevelManager : MonoBehaviour {
 		int GoldNum = 0;
 		int CashNum;
 		
-		int ItemIDIndex1 = -1, ItemIDIndex2 = -1;
+		int GameItemId_1 = -1, GameItemId_2 = -1;
 		int GameItemNum_1 = 0, GameItemNum_2 = 0;
 		
 		int AllLevelIndex = 0;
@@ -335,38 +335,38 @@ public class LevelManager : MonoBehaviour {
 		UIS_CashLabel.text = CashNum + "";
 		UIS_GoldLabel.text = GoldNum + "";
 		
-		ItemIDIndex1 = Game_Common.LevelsDataManager.LevelAwardDataArray[AllLevelIndex].GameItemId_1;
-		ItemIDIndex2 = Game_Common.LevelsDataManager.LevelAwardDataArray[AllLevelIndex].GameItemId_2;
+		GameItemId_1 = Game_Common.LevelsDataManager.LevelAwardDataArray[AllLevelIndex].GameItemId_1;
+		GameItemId_2 = Game_Common.LevelsDataManager.LevelAwardDataArray[AllLevelIndex].GameItemId_2;
 		
 		// The item ids start at -1 and come from the award table; an id not in GameItemDict shows
 		// and grants nothing.
-		if (Game_Common.DataManager.GameItemDict.ContainsKey(ItemIDIndex1))
+		if (Game_Common.DataManager.GameItemDict.ContainsKey(GameItemId_1))
 		{
 			GameItemNum_1 = Game_Common.LevelsDataManager.LevelAwardDataArray[AllLevelIndex].GameItemNum_1;
 
-			DataManager.EItemType TheType = Game_Common.DataManager.GameItemDict[ItemIDIndex1].Type;
+			DataManager.EItemType TheType = Game_Common.DataManager.GameItemDict[GameItemId_1].Type;
 			// The label's parent holds the item icon and is hidden until a reward is shown.
 			UIS_Item_1_Label.transform.parent.GetComponent<UISprite>().spriteName 
-				= Game_Common.DataManager.GetPartStffBySubId(Game_Common.DataManager.GetSubIdByGameItem(TheType, ItemIDIndex1)).ArtResource;
+				= Game_Common.DataManager.GetPartStffBySubId(Game_Common.DataManager.GetSubIdByGameItem(TheType, GameItemId_1)).ArtResource;
 			UIS_Item_1_Label.text = "" + GameItemNum_1;
 			UIS_Item_1_Label.transform.parent.gameObject.SetActive(true);
 			
-			Game_Common.PlayerDataManager.AddGameItemNum(ItemIDIndex1, GameItemNum_1);
+			Game_Common.PlayerDataManager.AddGameItemNum(GameItemId_1, GameItemNum_1);
 		}
 		
-		if (Game_Common.DataManager.GameItemDict.ContainsKey(ItemIDIndex2))
+		if (Game_Common.DataManager.GameItemDict.ContainsKey(GameItemId_2))
 		{
 			GameItemNum_2 = Game_Common.LevelsDataManager.LevelAwardDataArray[AllLevelIndex].GameItemNum_2;
 
-			DataManager.EItemType TheType = Game_Common.DataManager.GameItemDict[ItemIDIndex2].Type;
+			DataManager.EItemType TheType = Game_Common.DataManager.GameItemDict[GameItemId_2].Type;
 			
 			UIS_Item_2_Label.transform.parent.GetComponent<UISprite>().spriteName 
-				= Game_Common.DataManager.GetPartStffBySubId(Game_Common.DataManager.GetSubIdByGameItem(TheType, ItemIDIndex2)).ArtResource;
+				= Game_Common.DataManager.GetPartStffBySubId(Game_Common.DataManager.GetSubIdByGameItem(TheType, GameItemId_2)).ArtResource;
 
 			UIS_Item_2_Label.text = "" + GameItemNum_2;
 			UIS_Item_2_Label.transform.parent.gameObject.SetActive(true);
 			
-			Game_Common.PlayerDataManager.AddGameItemNum(ItemIDIndex2, GameItemNum_2);
+			Game_Common.PlayerDataManager.AddGameItemNum(GameItemId_2, GameItemNum_2);
 		}
 		
 		PlayerDataManager.MoneyManager.AddCash(CashNum);

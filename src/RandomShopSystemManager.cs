@@ -59,18 +59,18 @@ public class RandomShopSystemManager : MonoBehaviour
 		
 		public ItemSellInfo[] GetItemSellInfos()
 		{
-				ItemSellInfo[] tempInfoInfo = new ItemSellInfo[ShopItemCount];
+				ItemSellInfo[] tempItemSellInfo = new ItemSellInfo[ShopItemCount];
 				if (IsNeedUpdate ()) {
 						for(int i = 0; i < ShopItemCount; i++)
 						{
-								tempInfoInfo[i] = new ItemSellInfo();
-						tempInfoInfo[i].Id = 1000 + UnityEngine.Random.Range(1, Game_Common.DataManager.PartStuffArray.Length);
-								tempInfoInfo[i].SellCount = UnityEngine.Random.Range(1,4);
-								tempInfoInfo[i].IsSellOut = false;
+								tempItemSellInfo[i] = new ItemSellInfo();
+						tempItemSellInfo[i].Id = 1000 + UnityEngine.Random.Range(1, Game_Common.DataManager.PartStuffArray.Length);
+								tempItemSellInfo[i].SellCount = UnityEngine.Random.Range(1,4);
+								tempItemSellInfo[i].IsSellOut = false;
 
-								PlayerPrefs.SetInt("RandomShop_Item_"+(i + 1).ToString()+"_ID",tempInfoInfo[i].Id);
-								PlayerPrefs.SetInt("RandomShop_Item_"+(i + 1).ToString()+"_SellCount",tempInfoInfo[i].SellCount);
-								PlayerPrefs.SetString("RandomShop_Item_"+(i + 1).ToString()+"_SellOut",tempInfoInfo[i].IsSellOut.ToString ());
+								PlayerPrefs.SetInt("RandomShop_Item_"+(i + 1).ToString()+"_ID",tempItemSellInfo[i].Id);
+								PlayerPrefs.SetInt("RandomShop_Item_"+(i + 1).ToString()+"_SellCount",tempItemSellInfo[i].SellCount);
+								PlayerPrefs.SetString("RandomShop_Item_"+(i + 1).ToString()+"_SellOut",tempItemSellInfo[i].IsSellOut.ToString ());
 								
 								LastUpdateHour = DateTime.Now.Hour;
 						}
@@ -80,14 +80,14 @@ public class RandomShopSystemManager : MonoBehaviour
 								// These defaults are used when a key was never written.
 								int tempInt = 1001;
 								int tempSellCount = 1;
-								tempInfoInfo[i] = new ItemSellInfo();
-								tempInfoInfo[i].Id = PlayerPrefs.GetInt("RandomShop_Item_"+(i + 1).ToString()+"_ID",tempInt);
-								tempInfoInfo[i].SellCount = PlayerPrefs.GetInt("RandomShop_Item_"+(i + 1).ToString()+"_SellCount",tempSellCount);
-								tempInfoInfo[i].IsSellOut = bool.Parse(PlayerPrefs.GetString("RandomShop_Item_"+(i + 1).ToString()+"_SellOut", "False"));
+								tempItemSellInfo[i] = new ItemSellInfo();
+								tempItemSellInfo[i].Id = PlayerPrefs.GetInt("RandomShop_Item_"+(i + 1).ToString()+"_ID",tempInt);
+								tempItemSellInfo[i].SellCount = PlayerPrefs.GetInt("RandomShop_Item_"+(i + 1).ToString()+"_SellCount",tempSellCount);
+								tempItemSellInfo[i].IsSellOut = bool.Parse(PlayerPrefs.GetString("RandomShop_Item_"+(i + 1).ToString()+"_SellOut", "False"));
 						}
 				}
 				
-				return tempInfoInfo;
+				return tempItemSellInfo;
 		}
 		
 		private bool IsNeedUpdate()

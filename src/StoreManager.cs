@@ -6,7 +6,7 @@ public class StoreManager : MonoBehaviour {
 
 	public GameObject StoreController;
 	
-	private static DBStoreController var_JS_DBSC;
+	private static DBStoreController DBSC_JS;
 	
 	private bool bInited = false;
 	
@@ -29,13 +29,13 @@ public class StoreManager : MonoBehaviour {
 
 		if(!bInited) {
 
-			var_JS_DBSC = (DBStoreController)StoreController.GetComponent("DBStoreController");
-			var_JS_DBSC.Initialize();
+			DBSC_JS = (DBStoreController)StoreController.GetComponent("DBStoreController");
+			DBSC_JS.Initialize();
 
 			bInited = true;
 		}
 
-		return var_JS_DBSC;
+		return DBSC_JS;
 	}
 
 	// Use this for initialization
@@ -113,18 +113,18 @@ public class StoreManager : MonoBehaviour {
 
 			WeaponInfo wi = GetWIBySaveStr(theStr);
 			
-			GunScript var_equipedWeapon = (GunScript)wi.gameObject.GetComponent("GunScript");
+			GunScript gunScript = (GunScript)wi.gameObject.GetComponent("GunScript");
 			// Ammo is added to the primary gun script, not necessarily the component found on the
 			// weapon object.
-			var_equipedWeapon = var_equipedWeapon.GetPrimaryGunScript();
+			gunScript = gunScript.GetPrimaryGunScript();
 
-			if(var_equipedWeapon.maxClips <= var_equipedWeapon.clips) {
+			if(gunScript.maxClips <= gunScript.clips) {
 			
 				PlayerDataManager.MoneyManager.AddCash(thePrice);
 				return false;
 			}
 
-			var_equipedWeapon.AddAMMO();
+			gunScript.AddAMMO();
 			
 			PlayerEquipManager.instance.SaveGunBulletNum(wi);
 			return true;

@@ -24,7 +24,7 @@ public class UIGO_TabBattle_LevelList_Manager : MonoBehaviour {
 	/// This is a 1-based stage number that must be set before the panel is enabled; 0 would index
 	/// BasicStageData[-1].
 	/// </summary>
-	public static int tempIndex;
+	public static int SelectedStageNum;
 	
  	private void SetPanel()
  	{
@@ -51,11 +51,11 @@ public class UIGO_TabBattle_LevelList_Manager : MonoBehaviour {
 		// level counts; for example, with counts 10 and 12, the first level of stage 3 is at index
 		// 22.
 		int index = 0;
-		for (int i = 0; i < tempIndex - 1; i++)
+		for (int i = 0; i < SelectedStageNum - 1; i++)
 		{
 			index += Game_Common.LevelsDataManager.BasicStageData[i].LevelNum;
 		}
-		for (int i = 0; i < Game_Common.LevelsDataManager.BasicStageData[tempIndex - 1].LevelNum; i++)
+		for (int i = 0; i < Game_Common.LevelsDataManager.BasicStageData[SelectedStageNum - 1].LevelNum; i++)
 		{
 			GameObject go	= GameObject.Instantiate(LevelBtnGO) as GameObject;
 			
@@ -109,7 +109,7 @@ public class UIGO_TabBattle_LevelList_Manager : MonoBehaviour {
 				go.transform.Find("GameItem_2_Award").gameObject.SetActive(false);
 			}
 			
-			if(Game_Common.LevelsDataManager.IfLevelUnLock((tempIndex - 1), i))
+			if(Game_Common.LevelsDataManager.IfLevelUnLock((SelectedStageNum - 1), i))
 			{
 				go.transform.Find("Sprite_Lock").gameObject.SetActive(false);
 			}
@@ -132,10 +132,10 @@ public class UIGO_TabBattle_LevelList_Manager : MonoBehaviour {
     void LevelBtnOnClick(GameObject theGO)
     {
 		int level = int.Parse(theGO.GetComponent<UIGO_Param>().ParamArray[0]);
-		string stageName = "Stage_" + (tempIndex - 1).ToString();
-		if (Game_Common.LevelsDataManager.IfLevelUnLock((tempIndex - 1), (level - 1)))
+		string stageName = "Stage_" + (SelectedStageNum - 1).ToString();
+		if (Game_Common.LevelsDataManager.IfLevelUnLock((SelectedStageNum - 1), (level - 1)))
 		{
-			PlayerEquipManager.instance.PlayerSelectedLevel.StageIndex = tempIndex - 1;
+			PlayerEquipManager.instance.PlayerSelectedLevel.StageIndex = SelectedStageNum - 1;
 			PlayerEquipManager.instance.PlayerSelectedLevel.LevelIndex = level - 1;
        	 	PlayerEquipManager.instance.SaveLevelSelected();
 

@@ -65,7 +65,7 @@ public class UIGO_TabBattle_StageList_Manager : MonoBehaviour
         {
             // The level list reads this static value when it is shown, so it must be set before
             // activating it.
-            UIGO_TabBattle_LevelList_Manager.tempIndex = i;
+            UIGO_TabBattle_LevelList_Manager.SelectedStageNum = i;
         
             gameObject.SetActive(false);
             UIGO_LevelList.SetActive(true);

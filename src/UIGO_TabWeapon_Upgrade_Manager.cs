@@ -128,19 +128,19 @@ public class UIGO_TabWeapon_Upgrade_Manager : MonoBehaviour {
         UILabel_CashCost.text = Game_Common.DataManager.WeaponPartUpgradeCostArray[thePartLv - 1].CashCost.ToString();
     }
     void SetCostUnit(GameObject theUnitGO, int thePartStuffId, int thePartLv) {
-        int aCostStuffNum = 0;
+        int aHaveStuffNum = 0;
         // The amount needed depends on both the part level and the quality of the material, e.g.
         // level 2 with quality 1 reads row 1, column 1.
-        int aCostStuffLv = Game_Common.DataManager.WeaponPartUpgradeCostArray[thePartLv - 1].StuffCostArray[(int)Game_Common.DataManager.PartStuffArray[thePartStuffId-1].QualityType];
+        int aNeedStuffNum = Game_Common.DataManager.WeaponPartUpgradeCostArray[thePartLv - 1].StuffCostArray[(int)Game_Common.DataManager.PartStuffArray[thePartStuffId-1].QualityType];
         
-        aCostStuffNum = Game_Common.PlayerDataManager.GetGameItemNum(DataManager.EItemType.PartStuff, thePartStuffId);
+        aHaveStuffNum = Game_Common.PlayerDataManager.GetGameItemNum(DataManager.EItemType.PartStuff, thePartStuffId);
         theUnitGO.transform.Find("Label_Name").GetComponent<UILabel>().text = Game_Common.DataManager.PartStuffArray[thePartStuffId - 1].Name;
-        theUnitGO.transform.Find("Label_Have").GetComponent<UILabel>().text = aCostStuffNum.ToString();
-        theUnitGO.transform.Find("Label_Cost").GetComponent<UILabel>().text = "/ " + aCostStuffLv.ToString();
+        theUnitGO.transform.Find("Label_Have").GetComponent<UILabel>().text = aHaveStuffNum.ToString();
+        theUnitGO.transform.Find("Label_Cost").GetComponent<UILabel>().text = "/ " + aNeedStuffNum.ToString();
         theUnitGO.transform.Find("Sprite").GetComponent<UISprite>().spriteName = Game_Common.DataManager.PartStuffArray[thePartStuffId - 1].ArtResource;
 
         // Red marks a material the player does not have enough of to pay for this upgrade.
-        if (aCostStuffLv > aCostStuffNum) {
+        if (aNeedStuffNum > aHaveStuffNum) {
             theUnitGO.transform.Find("Label_Have").GetComponent<UILabel>().color = Color.red;
         } else {
             theUnitGO.transform.Find("Label_Have").GetComponent<UILabel>().color = Color.white;

@@ -90,9 +90,9 @@ public class UIGO_TabWeapon_Weapon_Manager : MonoBehaviour {
         for (int i = 0; i < aWeaponListGO.transform.childCount; i++) {
             GameObject aWeaponBtnGO = aWeaponListGO.transform.GetChild(i).gameObject;
             // Weapons are matched by label text, which Init sets to the weapon's name.
-            string aWeaponNameate = aWeaponBtnGO.transform.Find("Label").GetComponent<UILabel>().text;
+            string aWeaponName = aWeaponBtnGO.transform.Find("Label").GetComponent<UILabel>().text;
 
-            if (aWeaponNameate == Game_Common.WeaponSystemManager.CurrentWeaponNewInfo.WeaponHaveNewNameStr) {
+            if (aWeaponName == Game_Common.WeaponSystemManager.CurrentWeaponNewInfo.WeaponHaveNewNameStr) {
                 Game_Utility.SetScrollViewOffset(UIPanel_WeaponList, aWeaponBtnGO);
                 Game_Utility.SwitchUINewSign(aWeaponBtnGO, true);
                 break;
