@@ -329,7 +329,7 @@ public class LevelManager : MonoBehaviour {
 		UISuccess.gameObject.SetActive(true);
 		UISuccessLabel.text = "Score: " + ScorePoint; 
 		
-		CashNum = (int)(Game_Common.LevelsDataManager.LevelAwardDataArray[AllLevelIndex].CashAward);
+		CashNum = Game_Common.LevelsDataManager.LevelAwardDataArray[AllLevelIndex].CashAward;
 		CashNum = (int)(GetDiffWeight() * CashNum);
 		
 		UIS_CashLabel.text = CashNum + "";

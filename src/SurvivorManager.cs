@@ -176,13 +176,13 @@ public class SurvivorManager : MonoBehaviour
 		{
 				// Range(2,4) gives 2 or 3, Range(1,3) gives 1 or 2, and Range(0,2) gives 0 or 1;
 				// the modulo leaves each unchanged. Below 800 points no gold is paid.
-				tempGoldCount = (int)Random.Range(2,4) % 4;
+				tempGoldCount = Random.Range(2,4) % 4;
 		}else if(ScorePoint >= 1800)
 		{
-				tempGoldCount = (int)Random.Range(1,3) % 3;
+				tempGoldCount = Random.Range(1,3) % 3;
 		}else if(ScorePoint >= 800)
 		{
-				tempGoldCount = (int)Random.Range(0,2) % 2;
+				tempGoldCount = Random.Range(0,2) % 2;
 		}
 		// The submit panel opens after 2.8 s unless it is already open.
 		StartCoroutine (OpenSubmitUIAfterTime(2.8f));

@@ -131,7 +131,7 @@ public class UIGO_TabWeapon_Upgrade_Manager : MonoBehaviour {
         int aHaveStuffNum = 0;
         // The amount needed depends on both the part level and the quality of the material, e.g.
         // level 2 with quality 1 reads row 1, column 1.
-        int aNeedStuffNum = Game_Common.DataManager.WeaponPartUpgradeCostArray[thePartLv - 1].StuffCostArray[(int)Game_Common.DataManager.PartStuffArray[thePartStuffId-1].QualityType];
+        int aNeedStuffNum = Game_Common.DataManager.WeaponPartUpgradeCostArray[thePartLv - 1].StuffCostArray[Game_Common.DataManager.PartStuffArray[thePartStuffId-1].QualityType];
         
         aHaveStuffNum = Game_Common.PlayerDataManager.GetGameItemNum(DataManager.EItemType.PartStuff, thePartStuffId);
         theUnitGO.transform.Find("Label_Name").GetComponent<UILabel>().text = Game_Common.DataManager.PartStuffArray[thePartStuffId - 1].Name;

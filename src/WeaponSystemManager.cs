@@ -168,11 +168,11 @@ public class WeaponSystemManager : MonoBehaviour {
 		}
 		
 		//omit decimal
-		TempWPD.dmg = (float)System.Math.Round((double)TempWPD.dmg, 2);
+		TempWPD.dmg = (float)System.Math.Round(TempWPD.dmg, 2);
 		// Fire rate keeps three decimals; the other stats keep two.
-		TempWPD.f_rate = (float)System.Math.Round((double)TempWPD.f_rate, 3);
-		TempWPD.reload = (float)System.Math.Round((double)TempWPD.reload, 2);
-		TempWPD.ammo = (float)System.Math.Round((double)TempWPD.ammo, 2);
+		TempWPD.f_rate = (float)System.Math.Round(TempWPD.f_rate, 3);
+		TempWPD.reload = (float)System.Math.Round(TempWPD.reload, 2);
+		TempWPD.ammo = (float)System.Math.Round(TempWPD.ammo, 2);
 		
 		return TempWPD;
 	}
