@@ -19,7 +19,7 @@ public class Btn_test : MonoBehaviour {
 	{
 		WeaponInfo weapnInfo;
 		
-		weapnInfo = StoreManager.instance.GetWIBySaveStr(PlayerEquipManager.instance.GetEquipedWeaponName());;
+		weapnInfo = StoreManager.instance.GetWIBySaveStr(PlayerEquipManager.instance.GetEquipedWeaponName());
 		
 		StoreManager.instance.GetStoreJS().equipWeapon(weapnInfo, 0);
 		

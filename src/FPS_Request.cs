@@ -89,11 +89,10 @@ public class FPS_Request : MonoBehaviour
 		/// </summary>
 		public void HandleArenaLeaderBoardDataStr (string theVaule)
 		{
-				string tm_str = theVaule;
-				string[] scoreRows = Regex.Split (tm_str.Trim (), "_ROW_");			// seperate string by "_ROW_", every score is seperated by "_ROW_"
+				string[] scoreRows = Regex.Split (theVaule.Trim (), "_ROW_");			// seperate string by "_ROW_", every score is seperated by "_ROW_"
 				// An empty or blank reply is skipped; arenaLBD keeps its earlier value and no
 				// event is dispatched.
-				if (String.Empty == tm_str.Trim ()) {
+				if (String.Empty == theVaule.Trim ()) {
 						return;
 				}
 				arenaLBD = new UIGO_TabBattle_Arena_Manager.ArenaLeaderBoardData[scoreRows.Length]; 	// setup size of online leader board data array
@@ -157,8 +156,7 @@ public class FPS_Request : MonoBehaviour
 		/// </summary>
 		public void HandleLeaderBoardDataStr (string theVaule)
 		{
-				string tm_str = theVaule;
-				string[] scoreRows = Regex.Split (tm_str.Trim (), "_ROW_");			// seperate string by "_ROW_", every score is seperated by "_ROW_"
+				string[] scoreRows = Regex.Split (theVaule.Trim (), "_ROW_");			// seperate string by "_ROW_", every score is seperated by "_ROW_"
 				if (int.Parse (scoreRows [0].Trim ()) == 0) {
 						LeaderBoardInOne.OnGetLeaderBoardDataAndPlayerDataSucceed (null, null);		// dispatch handle over event without data
 						return;

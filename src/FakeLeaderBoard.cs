@@ -157,7 +157,6 @@ public class FakeLeaderBoard : MonoBehaviour
             var name = RandomName.GenerateSurname();
             PlayerPrefs.SetString("LocalBAT_" + i + "_Name", name);
             PlayerPrefs.SetInt("LocalBAT_" + i + "_Score", score);
-            var _new = new LeaderBoardInOne.LeaderBoardData(-1, "BAT", name, score, true,1,1);
         }
         var playerName = PlayerEquipManager.GetPlayerName();
         // Resetting the best score also stamps today, so the Sunday check in ConfirmLeaderBoard

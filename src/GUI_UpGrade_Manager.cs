@@ -120,7 +120,6 @@ public class GUI_UpGrade_Manager : MonoBehaviour {
 
 	public void ReFlashPartsUnLock()
 	{
-		GameObject[] theChildArray = new GameObject[UIPartsListGrid.gameObject.GetComponentsInChildren<SVItem_Btn_Part>().Length];
 		foreach(SVItem_Btn_Part childClass in UIPartsListGrid.gameObject.GetComponentsInChildren<SVItem_Btn_Part>())
 		{
 			childClass.ReFlashUnLockPart();
@@ -129,7 +128,6 @@ public class GUI_UpGrade_Manager : MonoBehaviour {
 
 	public void ReFlashPartsApplied()
 	{
-		GameObject[] theChildArray = new GameObject[UIPartsListGrid.gameObject.GetComponentsInChildren<SVItem_Btn_Part>().Length];
 		foreach(SVItem_Btn_Part childClass in UIPartsListGrid.gameObject.GetComponentsInChildren<SVItem_Btn_Part>())
 		{
 			childClass.ReFlashAppliedPart();

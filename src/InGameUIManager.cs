@@ -132,7 +132,7 @@ public class InGameUIManager : MonoBehaviour {
         // With finite ammo the label reads ammoLeft "/" clips, e.g. "12/3"; infinite ammo shows
         // only the rounded ammoLeft.
         if (!gs.infiniteAmmo)
-            s = "" + "/" + gs.clips;
+            s = "/" + gs.clips;
         else
             s = "";
 

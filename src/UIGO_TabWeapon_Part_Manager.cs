@@ -252,7 +252,6 @@ public class UIGO_TabWeapon_Part_Manager : MonoBehaviour
     private void CashBuyBtnOnClick( GameObject theGO )
     {
         Upgrade tempUpgradeJS = SelectedSVI.gameObject.GetComponent<SVItem_WeaponPart>().UpgradeJS;
-        WeaponInfo tempWeaponInfoJS = SelectedSVI.gameObject.GetComponent<SVItem_WeaponPart>().WeaponInfoJS;
 
         if( StoreManager.instance.CashBuyUpgrade( tempUpgradeJS.GetSaveStr(), (int)tempUpgradeJS.buyPrice ) )
         {
@@ -263,7 +262,6 @@ public class UIGO_TabWeapon_Part_Manager : MonoBehaviour
     private void GoldBuyBtnOnClick( GameObject theGO )
     {
         Upgrade tempUpgradeJS = SelectedSVI.gameObject.GetComponent<SVItem_WeaponPart>().UpgradeJS;
-        WeaponInfo tempWeaponInfoJS = SelectedSVI.gameObject.GetComponent<SVItem_WeaponPart>().WeaponInfoJS;
 
         if( StoreManager.instance.GoldBuyUpgrade( tempUpgradeJS.GetSaveStr(), tempUpgradeJS.buyGoldPrice ) )
         {

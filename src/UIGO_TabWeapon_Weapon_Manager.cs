@@ -153,7 +153,7 @@ public class UIGO_TabWeapon_Weapon_Manager : MonoBehaviour {
         WeaponSystemManager.WeaponPropertyDisplay aCurrentWPD = Game_Common.WeaponSystemManager.GetCurrentWPD(StoreManager.instance.GetWIBySaveStr(theWeaponNameStr));
 
         UILabel_Range.text = aCurrentWPD.range.ToString();
-        UILabel_Dmg.text = aCurrentWPD.dmg.ToString(); ;
+        UILabel_Dmg.text = aCurrentWPD.dmg.ToString();
         UILabel_F_Rate.text = aCurrentWPD.f_rate.ToString();
         UILabel_Reload.text = aCurrentWPD.reload.ToString();
         UILabel_AMMO.text = aCurrentWPD.ammo.ToString();
