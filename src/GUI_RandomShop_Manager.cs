@@ -13,7 +13,7 @@ public class GUI_RandomShop_Manager : MonoBehaviour
 	/// Slots 1 and 2 are priced in cash and slots 3 and 4 in gold. This array must have
 	/// shopItemCount entries.
 	/// </summary>
-	private int[] cashOrGoldIndexArray = new int[4] { 0, 0, 1, 1 };
+	private int[] cashOrGoldIndexArray = new int[shopItemCount] { 0, 0, 1, 1 };
 	
 	public class ItemSellInfo
 	{

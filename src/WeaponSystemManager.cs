@@ -120,7 +120,7 @@ public class WeaponSystemManager : MonoBehaviour {
 	/// </summary>
 	public WeaponSystemManager.WeaponPropertyDisplay GetUpgradeWPD(WeaponInfo WeaponInfoJS, int thePropertyIndex)
 	{
-		int[] UpgradeArray = new int[4];
+		int[] UpgradeArray = new int[PlayerDataManager.WeaponStrengthenData.PartCount];
 		
 		UpgradeArray[thePropertyIndex - 1] = 1;
 
@@ -205,7 +205,7 @@ public class WeaponSystemManager : MonoBehaviour {
 			{
 				// Each part owns a block of seven material IDs. Part 1 uses 1..7 and part 2 uses
 				// 8..14.
-				SuffIDArray[i] = (thePartIndex - 1) * 7 + i + 1;
+				SuffIDArray[i] = (thePartIndex - 1) * ArrayLeng + i + 1;
 			}
 			
 			for(int i=0; i<SuffArray.Length; i++)
@@ -271,7 +271,7 @@ public class WeaponSystemManager : MonoBehaviour {
 		//get stuff
 		for(int i=0; i<SuffIDArray.Length; i++)
 		{
-			SuffIDArray[i] = (thePartIndex - 1) * 7 + i + 1;
+			SuffIDArray[i] = (thePartIndex - 1) * ArrayLeng + i + 1;
 		}
 		
 		for(int i=0; i<SuffArray.Length; i++)
