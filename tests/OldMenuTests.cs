@@ -1,4 +1,4 @@
-// The old menu's jobs (Tabs_Level, Tabs_Gun, Tabs_UpGrade, Tabs_Shop), played through the host.
+// The old menu (Tabs_Level, Tabs_Gun, Tabs_UpGrade, Tabs_Shop), played through the host.
 using UnityEngine;
 using Xunit;
 
