@@ -108,9 +108,9 @@ public class FakeLeaderBoard : MonoBehaviour
             // An unset score defaults to the slot index.
             var score = PlayerPrefs.GetInt("LocalBAT_" + i + "_Score", i);
 
-            var _new = new LeaderBoardInOne.LeaderBoardData(-1, "BAT", localName , score, true,1,1);
+            var batData = new LeaderBoardInOne.LeaderBoardData(-1, "BAT", localName , score, true,1,1);
 
-            fakeLocalScoreList.Add(_new);
+            fakeLocalScoreList.Add(batData);
 
         }
         var playerName = PlayerEquipManager.GetPlayerName();

@@ -78,10 +78,10 @@ public class RandomShopSystemManager : MonoBehaviour
 						for(int i = 0; i < ShopItemCount; i++)
 						{
 								// These defaults are used when a key was never written.
-								int tempInt = 1001;
+								int tempId = 1001;
 								int tempSellCount = 1;
 								tempItemSellInfo[i] = new ItemSellInfo();
-								tempItemSellInfo[i].Id = PlayerPrefs.GetInt("RandomShop_Item_"+(i + 1).ToString()+"_ID",tempInt);
+								tempItemSellInfo[i].Id = PlayerPrefs.GetInt("RandomShop_Item_"+(i + 1).ToString()+"_ID",tempId);
 								tempItemSellInfo[i].SellCount = PlayerPrefs.GetInt("RandomShop_Item_"+(i + 1).ToString()+"_SellCount",tempSellCount);
 								tempItemSellInfo[i].IsSellOut = bool.Parse(PlayerPrefs.GetString("RandomShop_Item_"+(i + 1).ToString()+"_SellOut", "False"));
 						}

@@ -98,7 +98,7 @@ public class SurvivorManager : MonoBehaviour
 	
 	void FixZombieData(GameObject theSpawned)
 	{
-		int tempInt =0;
+		int tempBossRoll =0;
 		int tempPoint = 0;
 		EnemyDamageReceiver EDamageReceiveJS = theSpawned.GetComponent<EnemyDamageReceiver>();
 		EnemyAttack EAttackJS = theSpawned.GetComponent<EnemyAttack>();
@@ -110,8 +110,8 @@ public class SurvivorManager : MonoBehaviour
 		EMoveJS.forceConstant = Random.Range(150000f,250000f);
 		
 		// Integer Range(0,10) gives 0 to 9, so 8 or 9 makes a boss: a 20% chance.
-		tempInt = Random.Range(0,10);
-		if(tempInt >= 8)                   //spawn a boss zombie
+		tempBossRoll = Random.Range(0,10);
+		if(tempBossRoll >= 8)                   //spawn a boss zombie
 		{
 				EDamageReceiveJS.hitPoints = EDamageReceiveJS.hitPoints + Random.Range(100f,220f);
 				EAttackJS.damage = EAttackJS.damage + Random.Range(10f,20f);
